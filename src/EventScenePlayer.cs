@@ -1,0 +1,74 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class EventScenePlayer : MonoBehaviour
+{
+    public string EventScriptCsvName;
+    public int intGameSwituchNo;
+    public List<Sprite> insSprites = new List<Sprite>();
+    public List<Sprite> insMukiSprites = new List<Sprite>();
+    public string strNextSceneName;
+
+    public List<AudioClip> CharBgmDatas = new List<AudioClip>();
+    public List<AudioClip> CharSeDatas = new List<AudioClip>();
+    public List<GameObject> lstEffPrepab = new List<GameObject>();
+
+    private EventReder insEventReader;
+    private EventExcuter insEventExcuter;
+    private SpriteRenderer sprRend;
+
+    // Use this for initialization
+    void Start()
+    {
+        sprRend = this.transform.GetComponent<SpriteRenderer>();
+        // Height is fixed at 0.25; only x and z come from the stored entry point.
+        Vector3 PlayerPos = new Vector3(Game.vec3EventUsePos.x, 0.25f, Game.vec3EventUsePos.z);
+        this.transform.position = PlayerPos;
+
+        insEventReader = new EventReder(EventScriptCsvName);
+        // Sprites and effects are passed in so the script can change this character's look.
+        insEventExcuter = new EventExcuter(insEventReader.GetTypeCsvData, CharBgmDatas, CharSeDatas, insSprites, lstEffPrepab);
+
+        this.PlayerMukiSet();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (!insEventExcuter.EventExecute())
+        {
+            // Marks the event as seen before loading, so EventSceneChanger removes the trigger
+            // next time.
+            Game.gameSwitch[intGameSwituchNo] = true;
+            Application.LoadLevel(strNextSceneName);
+        }
+    }
+
+    /// <summary>
+    /// プレイヤーの向くムキ
+    /// </summary>
+    private void PlayerMukiSet()
+    {
+
+        // insSprites must hold four entries ordered front, left, right, back; facing 1 uses index
+        // 3.
+        switch (Game.gSemeraInfo.srtCharcterDirection)
+        {
+            case 0:
+                sprRend.sprite = this.insSprites[0];
+                break;
+            case 1:
+                sprRend.sprite = this.insSprites[3];
+                break;
+            case 2:
+                sprRend.sprite = this.insSprites[1];
+                break;
+            case 3:
+                sprRend.sprite = this.insSprites[2];
+                break;
+            default:
+                break;
+        }
+
+    }
+}
