@@ -62,38 +62,38 @@ public class BossAI : MonoBehaviour {
 	/// <summary>
 	/// Only the movement actions return a direction; the attack actions always leave INIT_ACTION.
 	/// </summary>
-	public int AISelect(int intAISelectPatern, Vector3 vec3EnemyPos, Vector3 vec3TargetPos, Rigidbody insRigitBody, int intEnemyAttPoint, int intEnemyDirection = (int)CommonModule.Direction.DOWN)
+	public int AISelect(int intAISelectPatern, Vector3 vec3EnemyPos, Vector3 vec3TargetPos, Rigidbody insRigitBody, int intEnemyAttPoint, int intEnemyDirection = (int)Common.DIRECTION.FRONT)
 	{
 
 		int intRtn = INIT_ACTION;
 
 		switch (intAISelectPatern)
 		{
-			case (int)EnemyAI.AI.AgentEnemy:
+			case (int)Common.BOSS_AI_PATERN.MOVE:
 				intRtn = AgentEnemy(vec3EnemyPos, vec3TargetPos);
 				break;
-			case (int)EnemyAI.AI.AgentMove:
+			case (int)Common.BOSS_AI_PATERN.MOVE_AGENT:
 				intRtn = AgentMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
 				break;
-			case (int)EnemyAI.AI.EscapeMove:
+			case (int)Common.BOSS_AI_PATERN.MOVE_ESCAPE:
 				intRtn = EscapeMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
 				break;
-			case (int)EnemyAI.AI.RandomMove:
+			case (int)Common.BOSS_AI_PATERN.MOVE_RANDOM:
 				intRtn = RandomMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
 				break;
-			case (int)EnemyAI.AI.Laser:
+			case (int)Common.BOSS_AI_PATERN.ATTACK_LAESER:
 				intRtn = Laser(intEnemyDirection);
 				break;
-			case (int)EnemyAI.AI.Tama3Way:
+			case (int)Common.BOSS_AI_PATERN.ATTACK_3WAY:
 				Tama3Way(intEnemyDirection, intEnemyAttPoint);
 				break;
-			case (int)EnemyAI.AI.TamaHoming:
+			case (int)Common.BOSS_AI_PATERN.ATTACK_HOMING:
 				TamaHoming(intEnemyAttPoint);
 				break;
-			case (int)EnemyAI.AI.Warp:
+			case (int)Common.BOSS_AI_PATERN.OZ_WARP:
 				Warp(vec3TargetPos, insRigitBody);
 				break;
-			case (int)EnemyAI.AI.ArealReid:
+			case (int)Common.BOSS_AI_PATERN.MOR_ARIALE_REID:
 				ArealReid(vec3TargetPos, insRigitBody, intEnemyAttPoint);
 				break;
 			default:
@@ -125,42 +125,42 @@ public class BossAI : MonoBehaviour {
             {
                 if (TargetPos.x < EnemyPos.x && TargetPos.z < EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.UpLeft; //左上　Ｚ軸マイナス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.LEFT_DOWN; //左上　Ｚ軸マイナス
 
                 }
                 else if (TargetPos.x < EnemyPos.x && TargetPos.z > EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.DownLeft; //左下　Ｚ軸プラス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.LEFT_UP; //左下　Ｚ軸プラス
                 }
                 else if (TargetPos.x > EnemyPos.x && TargetPos.z < EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.UpRight; //右上　Z軸マイナス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.RIGHT_DOWN; //右上　Z軸マイナス
                 }
                 else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.DownRight; //右下　Ｚ軸プラス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.RIGHT_UP; //右下　Ｚ軸プラス
                 }
             }
             else if (EnemyPos.x - TargetPos.x > 0.1f || EnemyPos.x - TargetPos.x < -0.1f)
             {
                 if (TargetPos.x > EnemyPos.x)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.Right;//(右)　Ｘ軸プラス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.RIGHT;//(右)　Ｘ軸プラス
                 }
                 else if (TargetPos.x < EnemyPos.x)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.Left;			//(左)　Ｘ軸マイナス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.LEFT;			//(左)　Ｘ軸マイナス
                 }
             }
             else if (EnemyPos.x - TargetPos.x < 0.1f || EnemyPos.x - TargetPos.x > -0.1f)
             {
                 if (TargetPos.z < EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.Up;	//　Ｚ軸マイナス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.DOWN;	//　Ｚ軸マイナス
                 }
                 else if (TargetPos.z > EnemyPos.z)
                 {
-                    intEnemyAct = (int)EnemyAI.Action.Down;	//　Ｚ軸プラス
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.UP;	//　Ｚ軸プラス
                 }
             }//end of if
             // Within 0.1 on both axes counts as arrived, which marks the action complete early
@@ -209,16 +209,16 @@ public class BossAI : MonoBehaviour {
 
 				switch (intEnemyDirection)
 				{
-					case (int)CommonModule.Direction.DOWN:
+					case (int)Common.DIRECTION.FRONT:
 						vec3Quat.y = 180;
 						break;
-					case (int)CommonModule.Direction.UP:
+					case (int)Common.DIRECTION.BACK:
 						vec3Quat.y = 0;
 						break;
-					case (int)CommonModule.Direction.LEFT:
+					case (int)Common.DIRECTION.LEFT:
 						vec3Quat.y = 270;
 						break;
-					case (int)CommonModule.Direction.RIGHT:
+					case (int)Common.DIRECTION.RIGHT:
 						vec3Quat.y = 90;
 						break;
 					default:
@@ -268,7 +268,7 @@ public class BossAI : MonoBehaviour {
                 // facing DOWN: (0,-5), (2.5,-5), (-2.5,-5).
                 switch (intEnemyDirection)
                 {
-                    case (int)CommonModule.Direction.DOWN:
+                    case (int)Common.DIRECTION.FRONT:
                         cTamaMove.fMoveSpeedZ -= TAMA_3WAY_SPED;
                         cTamaMove.fMoveSpeedX =  0;
                         cTamaMove2.fMoveSpeedZ -= TAMA_3WAY_SPED;
@@ -276,7 +276,7 @@ public class BossAI : MonoBehaviour {
                         cTamaMove3.fMoveSpeedZ -= TAMA_3WAY_SPED;
                         cTamaMove3.fMoveSpeedX -= (TAMA_3WAY_SPED / 2);
                         break;
-                    case (int)CommonModule.Direction.UP:
+                    case (int)Common.DIRECTION.BACK:
                         cTamaMove.fMoveSpeedZ += TAMA_3WAY_SPED;
                         cTamaMove.fMoveSpeedX =  0;
                         cTamaMove2.fMoveSpeedZ += TAMA_3WAY_SPED;
@@ -284,7 +284,7 @@ public class BossAI : MonoBehaviour {
                         cTamaMove3.fMoveSpeedZ += TAMA_3WAY_SPED;
                         cTamaMove3.fMoveSpeedX -= (TAMA_3WAY_SPED / 2);
                         break;
-                    case (int)CommonModule.Direction.LEFT:
+                    case (int)Common.DIRECTION.LEFT:
                         cTamaMove.fMoveSpeedZ =  0;
                         cTamaMove.fMoveSpeedX -= TAMA_3WAY_SPED;
                         cTamaMove2.fMoveSpeedZ -= (TAMA_3WAY_SPED / 2);
@@ -292,7 +292,7 @@ public class BossAI : MonoBehaviour {
                         cTamaMove3.fMoveSpeedZ += (TAMA_3WAY_SPED / 2);
                         cTamaMove3.fMoveSpeedX -= TAMA_3WAY_SPED;
                         break;
-                    case (int)CommonModule.Direction.RIGHT:
+                    case (int)Common.DIRECTION.RIGHT:
                         cTamaMove.fMoveSpeedZ =  0;
                         cTamaMove.fMoveSpeedX += TAMA_3WAY_SPED;
                         cTamaMove2.fMoveSpeedZ -= (TAMA_3WAY_SPED / 2);
@@ -521,7 +521,7 @@ public class BossAI : MonoBehaviour {
 
 			// The movement decision is delegated to EnemyAI with the TamaHoming pattern, not
 			// performed by this class.
-			intEnemyAct = insEnemyAI.AISelect((int)EnemyAI.AI.TamaHoming, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_HOMING, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else
@@ -544,7 +544,7 @@ public class BossAI : MonoBehaviour {
 				CompleteFlg = false;
 			}
 
-			intEnemyAct = insEnemyAI.AISelect((int)EnemyAI.AI.Tama3Way, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_3WAY, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else
@@ -568,7 +568,7 @@ public class BossAI : MonoBehaviour {
 			}
 
 			//つり針
-			intEnemyAct = insEnemyAI.AISelect((int)EnemyAI.AI.Laser, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_LAESER, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else

@@ -573,7 +573,7 @@ public class BossEnemy : MonoBehaviour
 
             //プレイヤーの向きを見て吹っ飛ばす方向を決める
 
-            if (insEnemyChar.ArmorState == Game.ARMORSTATE.WITHOUT)
+            if (insEnemyChar.ArmorState == (int)Common.ARMOR_STATE.BREAK)
             {
                 // The knockback direction follows the player's facing, with 2 and 3 pushing on x
                 // and 0 and 1 pushing on z, and it applies only once the armour state is WITHOUT.
@@ -685,18 +685,18 @@ public class BossEnemy : MonoBehaviour
                         vec3ChangePos.x -= moveSpead * Time.deltaTime;
                         vec3ChangePos.z -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Front");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.DOWN);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
                     case 2:
                         vec3ChangePos.z -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Front");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.DOWN);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
                     case 3:
                         vec3ChangePos.x += moveSpead * Time.deltaTime;
                         vec3ChangePos.z -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Front");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.DOWN);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
                     case 4:
                         vec3ChangePos.x -= moveSpead * Time.deltaTime;
@@ -712,18 +712,18 @@ public class BossEnemy : MonoBehaviour
                         vec3ChangePos.x -= moveSpead * Time.deltaTime;
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.UP);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.BACK);
                         break;
                     case 8:
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.UP);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.BACK);
                         break;
                     case 9:
                         vec3ChangePos.x += moveSpead * Time.deltaTime;
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
-                        insEnemyChar.Direction = ((short)Common.DIRECTION.UP);
+                        insEnemyChar.Direction = ((short)Common.DIRECTION.BACK);
                         break;
                     default:
                         m_Animator.SetTrigger("Stop");
@@ -781,7 +781,7 @@ public class BossEnemy : MonoBehaviour
         // This returns true only on the hit that takes the armour points to 0.
         bool result = false;
         //アーマー破壊中じゃないなら
-        if (Game.gSemeraInfo.ArmorState != Game.ARMORSTATE.WITHOUT)
+        if (Game.gSemeraInfo.ArmorState != (int)Common.ARMOR_STATE.BREAK)
         {
             var typeData = insEnemyChar.ArmorEquip;
 
@@ -797,7 +797,7 @@ public class BossEnemy : MonoBehaviour
             {
                 if (insEnemyChar.ArmorEquip.intNowAp >= 1)
                 {
-                    insEnemyChar.ArmorState = Game.ARMORSTATE.HALF;
+                    insEnemyChar.ArmorState = (int)Common.ARMOR_STATE.HARF_BREAK;
                     wrkSpr1.sprite = sprArmorHalfBreak;
                     wrkSpr2.sprite = sprArmorHalfBreak;
                 }
@@ -806,7 +806,7 @@ public class BossEnemy : MonoBehaviour
             // reaches 0.
             if (insEnemyChar.ArmorEquip.intNowAp == 0)
             {
-                insEnemyChar.ArmorState = Game.ARMORSTATE.WITHOUT;
+                insEnemyChar.ArmorState = (int)Common.ARMOR_STATE.BREAK;
                 DamejiSe.PlayOneShot(SeDatas[(int)SE_ATORI.ARMOR_BREAK_SE]);
                 wrkSpr1.sprite = sprArmorBreak;
                 wrkSpr2.sprite = sprArmorBreak;
@@ -892,11 +892,11 @@ public class BossEnemy : MonoBehaviour
         // facing value, the sphere keeps its current position.
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
-            case ((short)Common.DIRECTION.DOWN):
+            case ((short)Common.DIRECTION.FRONT):
                 v3.x = insTarget.transform.position.x;
                 v3.z = insTarget.transform.position.z - MOVE_PLAYER_SPACEING;
                 break;
-            case ((short)Common.DIRECTION.UP):
+            case ((short)Common.DIRECTION.BACK):
                 v3.x = insTarget.transform.position.x;
                 v3.z = insTarget.transform.position.z + MOVE_PLAYER_SPACEING;
                 break;
@@ -957,12 +957,12 @@ public class BossEnemy : MonoBehaviour
             if (insTarget.transform.position.z < transform.position.z)
             {
                 //下!
-                InitMukiSet(((short)Common.DIRECTION.DOWN));
+                InitMukiSet(((short)Common.DIRECTION.FRONT));
             }
             else if (insTarget.transform.position.z > transform.position.z)
             {
                 //上!
-                InitMukiSet(((short)Common.DIRECTION.UP));
+                InitMukiSet(((short)Common.DIRECTION.BACK));
             }
         }
     }

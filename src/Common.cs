@@ -178,6 +178,26 @@ public class Common : MonoBehaviour {
       WEPON_AIRWAY,
    }
 
+   //ゲームスイッチ番号（Game.gameSwitchの添字）
+   public enum GAME_SWITCH{
+      SW_COMPLETE_OZ_EVENT = 10,
+      SW_COMPLETE_NOMAL_EVENT_1,
+      SW_COMPLETE_NOMAL_EVENT_2,
+      SW_COMPLETE_NOMAL_EVENT_3,
+      SW_START_BOSS_EVENT_1,
+      SW_COMPLETE_BOSS_EVENT_1,
+      SW_START_OZ_EVENT_2,
+      SW_COMPLETE_OZ_EVENT_2,
+   }
+
+   //メニュー効果音の番号
+   public enum CURSOL{
+      MENU_KIDOU = 0,
+      MENU_SELECT,
+      MENU_QUIT,
+      MENU_ITEM_EQUIP,
+   }
+
    private const int COM_MHP = 11;
    private const int COM_MSP = 6;
    private const int COM_ATT = 2;

@@ -598,21 +598,21 @@ public class MenuState : MonoBehaviour
                 // 『矢』カテゴリの物の場合、Iconが別物になるため
                 if (Game.gSemeraInfo.insEquipWepon.intAirWay == 1)
                 {
-                    Game.intPlyerEquipIconNo = (int)SEMERA_ICON.TAKATSAYUMI;
+                    Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_AIRWAY;
                 }
                 else
                 {
-                    Game.intPlyerEquipIconNo = (int)SEMERA_ICON.BOUSSYUN;
+                    Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_NORMAL;
                 }
             }
             else if (Game.gSemeraInfo.insEquipWepon.strAttri == HP_ITEM)
             {
-                Game.intPlyerEquipIconNo = (int)SEMERA_ICON.HPITEM;
+                Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_HPITEM;
                 Debug.Log("HPITEM_EQUIP");      //疲労回復アイテムの時のIcon番号
             }
             else if (Game.gSemeraInfo.insEquipWepon.strAttri == SP_ITEM)
             {
-                Game.intPlyerEquipIconNo = (int)SEMERA_ICON.SPITEM;
+                Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_SPITEM;
                 Debug.Log("SPITEM_EQUIP");          //風の巻物の時のIcon番号
             }
 
@@ -702,15 +702,15 @@ public class MenuState : MonoBehaviour
             // and 2 gives ARMOR_FEW.
             if (Game.gSemeraInfo.insEquipArmor.intId == 1)     //1・・・法被(最初の防具)の配列　防具（Sprite側）とIDSが合ってないとバグる
             {
-                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.NO_ARMOR;
+                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;
             }
             else if(ArmorItems[ intCoursolArmor ].intNowAp  > (ArmorItems[intCoursolArmor].intMaxAp / 2f))
             {
-                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.ARMOR_MAX;
+                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.NONE_BREAK;
             }
             else
             {
-                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.ARMOR_FEW;
+                Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.HARF_BREAK;
             }
         }
 

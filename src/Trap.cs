@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Armour-stripping trap. It is visible and armed only while armour is in the STATE_ENC state. Once
+/// Armour-stripping trap. It is visible and armed only while armour is in the NONE_BREAK state. Once
 /// triggered it plays its script, then removes the armour and marks its switch.
 /// </summary>
 public class Trap : MonoBehaviour {
@@ -54,7 +54,7 @@ public class Trap : MonoBehaviour {
         {
 
             // Visibility and arming follow armour state every frame until the trap has been used.
-            if (Game.gSemeraInfo.ArmorState == (int)Common.ARMOR_STATE.STATE_ENC)
+            if (Game.gSemeraInfo.ArmorState == (int)Common.ARMOR_STATE.NONE_BREAK)
             {
                 isExcuteOk = true;
                 sprRend.enabled = true;
@@ -83,7 +83,7 @@ public class Trap : MonoBehaviour {
                     Game.gSemeraInfo.insEquipArmor.intNowAp = 0;
                     // Armour AP is zeroed before ItemDitected, so that call always takes its
                     // removal branch.
-                    Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.STATE_DOW;
+                    Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;
 
                     ItemDitected(Game.gSemeraInfo.insEquipArmor);
 
@@ -109,7 +109,7 @@ public class Trap : MonoBehaviour {
         //Playerタグ以外の場合は処理を抜けます
         if ((isExcuteOk) && (!Game.gameSwitch[intSwitchNo]) && (other.tag == "Player"))
         {
-            // Arming requires STATE_ENC armour, an unused switch, and the Player tag.
+            // Arming requires NONE_BREAK armour, an unused switch, and the Player tag.
             Game.instance.state = Game.STATE.EVENT;
 
             //アニメーションを開始
