@@ -460,15 +460,15 @@ public class EventExcuter : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Returns true once intWalk has been exceeded; because the test is &gt;=, intWalk + 1 steps
-	/// are taken (intWalk 2 gives steps 0, 1 and 2).
+	/// Returns true once intWalk steps have been taken (intWalk 2 gives steps 0 and 1), the same
+	/// count the skip path (charShortMoveChk) applies.
 	/// </summary>
 	bool charMoveChk(int intWalk, float intMoveSpeed, int intDirection, float intZoomInOutSpeed, int intArWalk,GameObject objMoveObj,float fDeltaTime)
 	{
 		bool retBool = true;
 		// A step counts only when OneMovePOS reports a completed frame, so the frame that resets
 		// the per-step counter adds no step.
-		if(intWalk >= intWalkExcutedCnt)
+		if(intWalk > intWalkExcutedCnt)
 		{
 			if(OneMovePOS(intMoveSpeed,intDirection,intZoomInOutSpeed,intArWalk,objMoveObj,fDeltaTime) == true)
 			{
