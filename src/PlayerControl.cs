@@ -765,8 +765,6 @@ public class PlayerControl : MonoBehaviour
 	private void ItemDitected(Common.typeItemParams insItem)
 	{
 
-		//道具の回数を削る
-		Game.gSemeraInfo.insEquipArmor.intNowAp = insItem.intNowAp;
 		//道具リストに格納する
 		Game.gSemeraInfo.insGetItems [insItem.intGetIndex] = insItem;
 
@@ -782,6 +780,13 @@ public class PlayerControl : MonoBehaviour
 				TmpItem.intGetIndex = cnt;
 				Game.gSemeraInfo.insGetItems [cnt] = TmpItem;
 				Debug.Log ("アイテム名:再度割りふられた番号>" + TmpItem.strName + ":" + TmpItem.intGetIndex);
+			}
+			//装備中の道具の番号も先詰めする
+			if (Game.gSemeraInfo.insEquipWepon.intGetIndex > insItem.intGetIndex) {
+				Game.gSemeraInfo.insEquipWepon.intGetIndex--;
+			}
+			if (Game.gSemeraInfo.insEquipArmor.intGetIndex > insItem.intGetIndex) {
+				Game.gSemeraInfo.insEquipArmor.intGetIndex--;
 			}
 			insPlayerChar.GetItems = Game.gSemeraInfo.insGetItems;
 		}
