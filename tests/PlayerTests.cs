@@ -297,4 +297,138 @@ public class PlayerTests {
         Assert.InRange(Game.gSemeraInfo.intMHp, 41, 42);
         Assert.Equal(Game.gSemeraInfo.intMHp, Game.gSemeraInfo.intHp);
     }
+
+    private static Collider Touch(string strTag)
+    {
+        GameObject go = new GameObject(strTag);
+        go.tag = strTag;
+        go.AddComponent<Target>();
+        return go.AddComponent<BoxCollider>();
+    }
+
+    [Fact]
+    public void HerShotsAndShockWaveMoveInGameStartAndHurtEnemies()
+    {
+        Press(KeyCode.Z);
+        GameObject insTama = GameObject.FindGameObjectsWithTag("PlayerTama")[0];
+        Host.Step();
+        Assert.Equal(new Vector3(0, 0.75f, 1 - 10f / 60), insTama.transform.position);
+        Game.instance.state = Game.STATE.EVENT;
+        Host.Step();
+        Assert.Equal(new Vector3(0, 0.75f, 1 - 10f / 60), insTama.transform.position);
+        Game.instance.state = Game.STATE.GAMESTART;
+        Collider insEnemy = Touch("Enemy");
+        insTama.SendMessage("OnTriggerStay", insEnemy);
+        Assert.Equal(new[] { 6 }, insEnemy.GetComponent<Target>().damage);
+        Assert.False(insTama);
+        Assert.Equal(0, Count("Vanish"));
+        Press(KeyCode.Z);
+        GameObject.FindGameObjectsWithTag("PlayerTama")[0].SendMessage("OnTriggerStay", Touch("Wall"));
+        Assert.Equal(1, Count("Vanish"));
+        Assert.Equal(0, Count("PlayerTama"));
+
+        EquipWepon(2);
+        Press(KeyCode.Z);
+        GameObject insShock = GameObject.Find("Shock(Clone)");
+        AudioSource insSound = insShock.GetComponent<AudioSource>();
+        Collider insCol = insShock.GetComponent<BoxCollider>();
+        Host.Step(6);
+        Assert.False(insSound.isPlaying);
+        Host.Step();
+        Assert.True(insSound.isPlaying);
+        Host.Step(3);
+        Assert.False(insCol.enabled);
+        Host.Step();
+        Assert.True(insCol.enabled && insShock.GetComponent<SphereCollider>().enabled);
+        insShock.SendMessage("OnTriggerEnter", insEnemy);
+        insShock.SendMessage("OnTriggerEnter", Touch("Wall"));
+        Assert.Equal(new[] { 6, 8 }, insEnemy.GetComponent<Target>().damage);
+        Host.Step();
+        Assert.False(insCol.enabled);
+        Host.Step(4);
+        Assert.Equal(0f, insShock.transform.Find("parline1_add").GetComponent<ParticleSystem>().startColor.a, 4);
+        Assert.True(insShock);
+        Host.Step();
+        Assert.False(insShock);
+    }
+
+    [Fact]
+    public void TheAttackColliderIsOnOnlyInsideTheWindowOfTheLoop()
+    {
+        GameObject insOther = new GameObject("OtherAttack");
+        insOther.tag = "PlayerAttack";
+        BoxCollider insOtherCol = insOther.AddComponent<BoxCollider>();
+        GameObject insArea = new GameObject("Attack");
+        insArea.tag = "PlayerAttack";
+        insArea.transform.SetParent(insPlayer.transform.Find("AttackPoint"));
+        BoxCollider insCol = insArea.AddComponent<BoxCollider>();
+        AttackArea insWindow = new AttackArea();
+        insWindow.strTagName = "PlayerAttack";
+        insWindow.fStartFrame = 0.2f;
+        insWindow.fEndFrame = 0.4f;
+
+        insWindow.OnStateEnter(insAnim, new AnimatorStateInfo("Front_Attack", 2, 0), 0);
+        Assert.False(insCol.enabled);
+        Assert.True(insOtherCol.enabled);
+        insWindow.OnStateUpdate(insAnim, new AnimatorStateInfo("Front_Attack", 2, 1.15f), 0);
+        Assert.True(insCol.enabled);
+        insWindow.OnStateUpdate(insAnim, new AnimatorStateInfo("Front_Attack", 2, 0.25f), 0);
+        Assert.False(insCol.enabled);
+        insWindow.OnStateUpdate(insAnim, new AnimatorStateInfo("Front_Attack", 2, 0.15f), 0);
+        insWindow.OnStateExit(insAnim, new AnimatorStateInfo("Front_Attack", 2, 0.15f), 0);
+        Assert.False(insCol.enabled);
+    }
+
+    [Fact]
+    public void TheGaugesShowHerHpAndSpAndTheBarFollowsHer()
+    {
+        GameObject insCamera = new GameObject("Main Camera");
+        insCamera.tag = "MainCamera";
+        insCamera.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+        Text insHp = new GameObject("Hp").AddComponent<Text>();
+        insHp.gameObject.AddComponent<HpDisp>();
+        Text insSp = new GameObject("Sp").AddComponent<Text>();
+        insSp.gameObject.AddComponent<SpDisp>();
+        GameObject insMeter = new GameObject("Meter");
+        insMeter.AddComponent<Slider>();
+        LifeGage insGage = insPlayer.AddComponent<LifeGage>();
+        insGage.meterPrepab = Host.MakePrefab(insMeter).GetComponent<Slider>();
+        insGage.offSet = new Vector2(0, 40);
+        Press(KeyCode.Z);
+        Hit(15);
+        Assert.Equal("  21/   30", insHp.text);
+        Assert.Equal("   8/   10", insSp.text);
+        Slider insBar = GameObject.Find("Canvas/Meter(Clone)").GetComponent<Slider>();
+        Assert.Equal(0.7f, insBar.value, 4);
+        Assert.Equal(new Vector3(512, 384 + 0.75f + 40, 10), insBar.transform.position);
+    }
+
+    [Fact]
+    public void BouncesRecoveryAndTheWireAreaAreHandledWhenCalled()
+    {
+        insPlayer.SendMessage("AnimeBound1");
+        insPlayer.SendMessage("AnimeBound2");
+        Game.isCameraVibre = false;
+        insPlayer.SendMessage("AnimeBound3");
+        Assert.Equal(100f, insBody.velocity.y);
+        Assert.True(Game.isCameraVibre);
+        Assert.Equal(3, insSe.playedOneShots.Count(clip => clip == insPlayer.GetComponent<PlayerControl>().CharSeDatas[2]));
+
+        Press(KeyCode.Z);
+        GameObject insWire = new GameObject("WireChk");
+        insWire.transform.SetParent(insPlayer.transform);
+        insWire.AddComponent<PlayerWireChk>();
+        Host.Step();
+        insWire.SendMessage("OnTriggerStay", Touch("Wire"));
+        insPlayer.transform.position = new Vector3(0, 5, 0);
+        Host.Step();
+        Hit(10);
+        insAnim.Play("Front_Fukitobi");
+        Host.Step(6);
+        Assert.Equal(new Vector3(0, 5 - 0.01f, 0), insPlayer.transform.position);
+
+        insPlayer.SendMessage("PlayerRecovery");
+        Host.Step();
+        Assert.Equal(new[] { 30, 10 }, new[] { Game.gSemeraInfo.intHp, Game.gSemeraInfo.intSp });
+    }
 }
