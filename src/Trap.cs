@@ -123,7 +123,7 @@ public class Trap : MonoBehaviour {
     void ItemDitected(Common.typeItemParams insItem)
     {
         // The item is written back to its save slot first, then removed if its AP is 0. Removal
-        // shifts later entries down, so any other stored intGetIndex past it no longer matches.
+        // shifts later entries down, so they and the equipped weapon are renumbered.
         Game.gSemeraInfo.insEquipArmor.intNowAp = insItem.intNowAp;
 
         //アイテムをセーブデータに格納
@@ -133,6 +133,15 @@ public class Trap : MonoBehaviour {
         if (insItem.intNowAp == 0)
         {
             Game.gSemeraInfo.insGetItems.RemoveAt(insItem.intGetIndex);
+            //道具の立ち位置の先詰
+            for (int cnt = insItem.intGetIndex; cnt < Game.gSemeraInfo.insGetItems.Count; cnt++)
+            {
+                Common.typeItemParams TmpItem = Game.gSemeraInfo.insGetItems[cnt];
+                TmpItem.intGetIndex = cnt;
+                Game.gSemeraInfo.insGetItems[cnt] = TmpItem;
+            }
+            if (Game.gSemeraInfo.insEquipWepon.intGetIndex > insItem.intGetIndex)
+                Game.gSemeraInfo.insEquipWepon.intGetIndex--;
         }
 
 
