@@ -188,7 +188,7 @@ public class FloorTests {
         Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
     }
 
-    private static void BossRoom<T>(Action<T, Sprite> setPortrait, Common.GAME_SWITCH swStart, Common.GAME_SWITCH swComplete) where T : MonoBehaviour, new()
+    private static void BossRoom<T>(Action<T, Sprite> setUp, Common.GAME_SWITCH swStart, Common.GAME_SWITCH swComplete) where T : MonoBehaviour, new()
     {
         Host.Clear();
         Stage();
@@ -197,7 +197,7 @@ public class FloorTests {
         GameObject insRoom = new GameObject("BossRoom");
         T insTrigger = insRoom.AddComponent<T>();
         Sprite sprBoss = new Sprite();
-        setPortrait(insTrigger, sprBoss);
+        setUp(insTrigger, sprBoss);
         Host.Step(5);
         Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
         Assert.Equal("", GameObject.Find("MessageText").GetComponent<Text>().text);
