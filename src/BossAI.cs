@@ -445,9 +445,7 @@ public class BossAI : MonoBehaviour {
 				cTamaMove.fMoveSpeedZ = 0;
 				AiNushi.transform.GetComponent<CapsuleCollider>().enabled = false;
 			}
-			// This condition is true only for 0 to 19, since AREAL_START_ACTON is below
-			// AREAL_JUMP_ACTION.
-			if ((WaitTime <= AREAL_JUMP_ACTION) && (AREAL_START_ACTON) > WaitTime)
+			if ((WaitTime <= AREAL_JUMP_ACTION) && (AREAL_START_ACTON) <= WaitTime)
 			{
 				insRigitBody.AddForce(0, 40.0f, 0, ForceMode.Acceleration);
 			}

@@ -258,6 +258,7 @@ public class BossEnemy : MonoBehaviour
                     {
                         Game.instance.state = Game.STATE.GAMESTART;
                         Game.gameSwitch[intUseGameSwichNo] = true;
+                        Common.GetExp(insEnemyChar.Exp, insEnemyChar.Lv);
                         Common.InitEnemyCutInPos(GameObject.Find("EnemyCutIn").gameObject);
                         Common.InitPlayerCutInPos(GameObject.Find("SemeraCutIn").gameObject);
 
@@ -543,9 +544,8 @@ public class BossEnemy : MonoBehaviour
         // deal no damage.
         bool ArmorBreakFlg = ArmorBreak();
 
-        // The check uses a strict greater-than, so an attack exactly equal to the defence still
-        // gets through.
-        if (ArmorDef > PlayerAttPoint)
+        // An attack at or below the defence is blocked and does no damage.
+        if (ArmorDef >= PlayerAttPoint)
         {
             DamejiSe.PlayOneShot(SeDatas[(int)SE_ATORI.NODAMEJI_SE]);
 
@@ -774,14 +774,14 @@ public class BossEnemy : MonoBehaviour
     // アーマー破壊
     //----------------------------------------------
     /// <summary>
-    /// プレイヤーのアーマーが半分になり最後は見えなくなるように
+    /// ボスのアーマーが半分になり最後は見えなくなるように
     /// </summary>
     private bool ArmorBreak()
     {
         // This returns true only on the hit that takes the armour points to 0.
         bool result = false;
         //アーマー破壊中じゃないなら
-        if (Game.gSemeraInfo.ArmorState != (int)Common.ARMOR_STATE.BREAK)
+        if (insEnemyChar.ArmorState != (int)Common.ARMOR_STATE.BREAK)
         {
             var typeData = insEnemyChar.ArmorEquip;
 

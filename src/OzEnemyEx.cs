@@ -316,8 +316,7 @@ public class OzEnemyEx : MonoBehaviour
         // DamejiPoint.
         this.insEnemyChar.DamejiPoint(PlayerAttPoint, this.insEnemyChar.Def);//ダメージの計算
 
-        // Strictly greater: an attack equal to defence counts as a hit and knocks back.
-        if (this.insEnemyChar.Def > PlayerAttPoint)//プレイヤーの攻撃がエネミーの防御力以下なら
+        if (this.insEnemyChar.Def >= PlayerAttPoint)//プレイヤーの攻撃がエネミーの防御力以下なら
         {
             //ダメージ無しSE
             this.DamejiSe.PlayOneShot(this.SeDatas[(int)SE_ATORI.NODAMEJI_SE]);
