@@ -163,12 +163,13 @@ public class BossAI : MonoBehaviour {
                     intEnemyAct = (int)Common.AI_SIJI_MUKI.UP;	//　Ｚ軸プラス
                 }
             }//end of if
-            // Within 0.1 on both axes counts as arrived, which marks the action complete early
-            // although WaitTime is not reset.
+            // Within 0.1 on both axes counts as arrived, which ends the action early.
             if (EnemyPos.x - TargetPos.x < 0.1f && EnemyPos.x - TargetPos.x > -0.1f && EnemyPos.z - TargetPos.z < 0.1f && EnemyPos.z - TargetPos.z > -0.1f)
             {
                 Debug.Log("終了");
                 CompleteFlg = true;
+                WaitTime = 0;
+                return intEnemyAct;
             }
             else
             {

@@ -210,4 +210,144 @@ public class BossTests : IDisposable {
         Host.Step(2);
         Assert.Equal(-1f, trBoss.position.x, 3);
     }
+
+    [Fact]
+    public void BossHitWearsItsArmourIsBlockedAtItsDefenceAndBeatenItGivesItsExperience()
+    {
+        Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;    // ヒロインの鎧は関わらない
+        BossEnemy insBoss = Mor();
+        Rigidbody insBody = insBoss.GetComponent<Rigidbody>();
+        SpriteRenderer insState = GameObject.Find("EnemyState").GetComponent<SpriteRenderer>();
+        SpriteRenderer insCutIn = GameObject.Find("EnemyCutIn").GetComponent<SpriteRenderer>();
+        Host.Step();
+
+        // 体当たり：攻撃力 7 + 武器 5
+        GameObject insPoint = insBoss.transform.FindChild("EnemyAttackPoint").gameObject;
+        insPoint.SendMessage("OnTriggerEnter", new GameObject("Wall").AddComponent<BoxCollider>());
+        insPoint.SendMessage("OnTriggerEnter", insPlayer.GetComponent<Collider>());
+        Assert.Equal(12, insHeroine.hits.Single().intDamejiPoint);
+        Assert.Equal("モア", insHeroine.hits.Single().strName);
+
+        // 防御 2 + 鎧 3 = 5 以下は止まるが、鎧は一当たりごとに減る（10 → 5 で半壊）
+        for (int i = 0; i < 5; i++) insBoss.SendMessage("EnemyDameji", 5);
+        Assert.Equal(Enumerable.Repeat(lstSe[1], 5), insSe.playedOneShots);
+        Assert.Same(sprHalf, insState.sprite);
+        Assert.Same(sprHalf, insCutIn.sprite);
+
+        // 6 は通って 1 の傷、光るが鎧があるので飛ばない
+        insBoss.SendMessage("EnemyDameji", 6);
+        Assert.Same(lstSe[0], insSe.playedOneShots.Last());
+        Host.Step();
+        Assert.Equal(Color.red, insBoss.GetComponent<SpriteRenderer>().color);
+        Assert.Equal(Vector3.zero, insBody.velocity);
+        Host.Step(20);
+
+        // 鎧が尽きると壊れた絵と音、防御は 2 だけになり、当たれば飛ぶ
+        for (int i = 0; i < 4; i++) insBoss.SendMessage("EnemyDameji", 1);
+        Assert.Single(insSe.playedOneShots, lstSe[3]);
+        Assert.Same(sprBreak, insState.sprite);
+        insBoss.SendMessage("EnemyDameji", 3);
+        Assert.Equal(new Vector3(0, 0, -3), insBody.velocity);
+        Host.Step(21);
+
+        // 倒れる：止まり、台本を流し、経験値を渡し、スイッチを立て、カットインを戻す
+        insBoss.SendMessage("EnemyDameji", 30);
+        Host.Step();
+        Assert.Equal("ぐっ…", GameObject.Find("MessageText").GetComponent<Text>().text);
+        Assert.True(insBody.isKinematic);
+        Assert.Same(sprDown, insBoss.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(Game.STATE.EVENT, Game.instance.state);
+        Assert.Equal(0, Game.gSemeraInfo.intExp);
+        Host.Step();
+        Assert.Equal(30, Game.gSemeraInfo.intExp);
+        Assert.True(Game.gameSwitch[20]);
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Assert.Equal(new Vector3(Common.ENEMY_CUTIN_INIT_XPOS, Common.ENEMY_CUTIN_INIT_YPOS, Common.ENEMY_CUTIN_INIT_ZPOS), insCutIn.transform.localPosition);
+        Assert.False(insBoss.enabled);
+    }
+
+    private OzEnemyEx Oz()
+    {
+        GameObject go = Body("Oz");
+        go.transform.FindChild("EnemyAttackPoint").gameObject.AddComponent<OzAttackPoint>();
+        OzEnemyEx insOz = go.AddComponent<OzEnemyEx>();
+        insOz.strEnemyName = "オズ";
+        insOz.intEnemyMaxHp = 30;
+        insOz.intEnemyAtt = 6;
+        insOz.intEnemyDef = 4;
+        insOz.KnockBackPower = 3;
+        insOz.insTarget = insPlayer;
+        insOz.insLaserPrepab = Prefab("Laser");
+        insOz.insTamaPrepab = Tama();
+        insOz.insMagicSquerePrepab = Prefab("Circle");
+        insOz.EventScriptCsvName = "BossEvent";
+        insOz.SeDatas = lstSe;
+        return insOz;
+    }
+
+    [Fact]
+    public void OzWalksBesideHerWarpsToHerAndLeavesWhenHerHpFallsToAQuarter()
+    {
+        OzEnemyEx insOz = Oz();
+        Transform trOz = insOz.transform;
+        insPlayer.transform.position = new Vector3(2, 0, 1);
+        Roll(0, 0, 1, 8);
+        Host.Step();
+
+        // 壁に触れている間、センサーは前の目標を保つ
+        GameObject insSerch = trOz.FindChild("MoveSerch").gameObject;
+        insSerch.SendMessage("OnTriggerEnter", insPlayer.GetComponent<Collider>());
+        insPlayer.transform.position = new Vector3(-2, 0, 1);
+        Host.Step(2);
+        insSerch.SendMessage("OnTriggerExit", insPlayer.GetComponent<Collider>());
+        Assert.True(trOz.position.x > 0);
+
+        // 1 歩き：保った目標 (2, 0.2) の 0.1 以内に着けば終わり、次の 8 ワープは 0 フレーム目から
+        Host.Step(58);
+        Assert.Equal(2f, trOz.position.x, 0.1);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Circle"));
+        Host.Step();
+        Assert.Equal(new Vector3(trOz.position.x, 0, trOz.position.z), Pos("Circle"));
+        CapsuleCollider insCol = insOz.GetComponent<CapsuleCollider>();
+        Host.Step(99);
+        Assert.True(insCol.enabled);
+        Host.Step();
+        Assert.False(insCol.enabled);
+        Host.Step(100);
+        Assert.True(insCol.enabled);
+        Assert.Equal(new Vector3(-2, 0, 1), trOz.position);
+        Assert.Contains(new Vector3(-2, 2.3f, 1), GameObject.FindGameObjectsWithTag("Circle").Select(go => go.transform.position));
+        Host.Step(160);
+        Rigidbody insBody = insOz.GetComponent<Rigidbody>();
+        Assert.True(insBody.isKinematic);
+        Assert.Equal(2f, trOz.position.y);
+        Host.Step(20);
+        Assert.False(insBody.isKinematic);
+        Assert.Equal(-80f, insBody.velocity.y, 3);
+
+        // 体当たりは攻撃力 6。防御 4 以下の攻撃は止まり、越えれば光って飛ぶ
+        trOz.FindChild("EnemyAttackPoint").SendMessage("OnTriggerEnter", insPlayer.GetComponent<Collider>());
+        Assert.Equal(6, insHeroine.hits.Single().intDamejiPoint);
+        insOz.SendMessage("EnemyDameji", 4);
+        Host.Step();
+        Assert.Same(lstSe[1], insSe.playedOneShots.Single());
+        Assert.Equal(Color.white, insOz.GetComponent<SpriteRenderer>().color);
+        insOz.SendMessage("EnemyDameji", 9);
+        Host.Step();
+        Assert.Equal(-3f, insBody.velocity.z);
+        Assert.Equal(Color.red, insOz.GetComponent<SpriteRenderer>().color);
+
+        // ヒロインの HP が 4 分の 1 以下で事件が流れ、スイッチ 1 が立ち、オズは消える
+        Game.gSemeraInfo.intHp = 11;
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Game.gSemeraInfo.intHp = 10;
+        Host.Step();
+        Assert.Equal(Game.STATE.EVENT, Game.instance.state);
+        Assert.Equal("ぐっ…", GameObject.Find("MessageText").GetComponent<Text>().text);
+        Host.Step();
+        Assert.True(Game.gameSwitch[1]);
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Assert.Null(GameObject.Find("Oz"));
+    }
 }

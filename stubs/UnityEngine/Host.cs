@@ -18,9 +18,12 @@ namespace UnityEngine {
       public static bool quitAsked = false;
       public static string resourcesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
       public static int frameCount = 0;
+      internal static bool stepping = false;
+      internal static List<Object> pendingDestroy = new List<Object>();
 
       // 1 フレーム：まだの Start、FixedUpdate、Update の順。途中で生まれた物は次のフレームから
       public static void Step(){
+         stepping = true;
          List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
          foreach(GameObject go in new List<GameObject>(scene)){
             foreach(Component comp in go.components){
@@ -45,6 +48,11 @@ namespace UnityEngine {
                Call(mb, "Update");
             }
          }
+         stepping = false;
+         foreach(Object obj in pendingDestroy){
+            Object.Destroy(obj);
+         }
+         pendingDestroy.Clear();
          keysDown.Clear();
          keysUp.Clear();
          mouseDown = false;

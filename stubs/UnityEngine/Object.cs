@@ -46,7 +46,12 @@ namespace UnityEngine {
          return name;
       }
 
+      // フレームの中ではフレームの終わりまで待つ（エンジンと同じ）
       public static void Destroy(Object obj){
+         if(Host.stepping){
+            Host.pendingDestroy.Add(obj);
+            return;
+         }
          if(!obj){
             return;
          }
