@@ -147,7 +147,7 @@ public class BossTests : IDisposable {
         Transform trBoss = insBoss.transform;
         Rigidbody insBody = insBoss.GetComponent<Rigidbody>();
         Game.gameSwitch[21] = true;
-        Roll(5, 6, 7, 8, 2);
+        Roll(5, 6, 7, 8, 2, 3);
 
         // 5 レーザー：ヒロインの方（右）を向き、子として一度だけ出て 730 フレーム続く
         Host.Step();
@@ -201,14 +201,16 @@ public class BossTests : IDisposable {
         Host.Step();
         Assert.False(insBurst.GetComponent<Collider>().enabled);
 
-        // 2 追跡（EnemyAI へ渡す）：120 フレーム左のヒロインへ
+        // 2 追跡と 3 逃走（EnemyAI へ渡す）：120 フレーム左のヒロインへ、60 フレーム離れる
         Host.Step(32);
         Assert.False(insBody.isKinematic);
         insPlayer.transform.position = new Vector3(-3, 0, 0);
         Host.Step(120);
         Assert.Equal(-1f, trBoss.position.x, 3);
+        Host.Step(61);
+        Assert.Equal(1f, trBoss.position.x, 3);
         Host.Step(2);
-        Assert.Equal(-1f, trBoss.position.x, 3);
+        Assert.Equal(1f, trBoss.position.x, 3);
     }
 
     [Fact]
