@@ -9,7 +9,12 @@ namespace UnityEngine {
 
    public class Object {
       internal bool isDestroyed = false;
-      public string name = "";
+      private string strName = "";
+
+      public virtual string name{
+         get{ return strName; }
+         set{ strName = value; }
+      }
 
       // 破棄されたオブジェクトと null は偽（エンジンと同じ）
       public static implicit operator bool(Object obj){
@@ -41,7 +46,12 @@ namespace UnityEngine {
          return name;
       }
 
+      // フレームの中ではフレームの終わりまで待つ（エンジンと同じ）
       public static void Destroy(Object obj){
+         if(Host.stepping){
+            Host.pendingDestroy.Add(obj);
+            return;
+         }
          if(!obj){
             return;
          }
@@ -304,6 +314,12 @@ namespace UnityEngine {
 
       public Transform transform{
          get{ return attachedTo == null ? null : attachedTo.transform; }
+      }
+
+      // 部品の名前は付いている物の名前（エンジンと同じ）
+      public override string name{
+         get{ return attachedTo == null ? base.name : attachedTo.name; }
+         set{ if(attachedTo == null){ base.name = value; }else{ attachedTo.name = value; } }
       }
 
       public string tag{
