@@ -317,7 +317,7 @@ public class MenuState : MonoBehaviour
         else                                            //６個以下の場合はスクロールしない
         {
             // With six or fewer entries, maxValue holds the item count instead. ItemSet uses it as
-            // its loop end, and the Down-arrow guard compares against it.
+            // its loop end.
             WeponSlider.maxValue = WeponItems.Count;
         }
 
@@ -624,7 +624,7 @@ public class MenuState : MonoBehaviour
         if( Input.GetKeyDown( KeyCode.DownArrow ) )
         {
             // 最大アイテムが一個以上所持していて　一番下にカーソルがいない状態の時
-            if( WeponSlider.value != WeponSlider.maxValue )
+            if( intCoursolWepon != WeponItems.Count - 1 )
             {
                 if( WeponSlider.maxValue == 1 )
                 {
@@ -636,8 +636,8 @@ public class MenuState : MonoBehaviour
                 {
                     insAudio.PlayOneShot( insCursolSe[(int)Common.CURSOL.MENU_SELECT] );        // メニュー画面コマンド選択効果音再生
                     intCoursolWepon++;                                                          //　カーソルを移動させたので
-                    // 6こめが来るまで
-                    if( ITEM_DISP_AREA > intCoursolWepon )
+                    // 表示中の6こめが来るまで
+                    if( ITEM_DISP_AREA + WeponSlider.value > intCoursolWepon )
                     {
                         tempPos.y -= AREA_NEXT_STEP;
                     }
@@ -718,7 +718,7 @@ public class MenuState : MonoBehaviour
         if( Input.GetKeyDown( KeyCode.DownArrow ) )
         {
             // 最大アイテムが一個以上所持していて　一番下にカーソルがいない状態の時
-            if( ArmorSlider.value != ArmorSlider.maxValue )
+            if( intCoursolArmor != ArmorItems.Count - 1 )
             {
                 if( ArmorSlider.maxValue == 1 )
                 {
@@ -730,8 +730,8 @@ public class MenuState : MonoBehaviour
                 {
                     insAudio.PlayOneShot( insCursolSe[(int)Common.CURSOL.MENU_SELECT] );        // メニュー画面コマンド選択効果音再生
                     intCoursolArmor++;                                                         //　カーソルを移動させたので
-                    // 6こめが来るまで
-                    if( ITEM_DISP_AREA > intCoursolArmor )
+                    // 表示中の6こめが来るまで
+                    if( ITEM_DISP_AREA + ArmorSlider.value > intCoursolArmor )
                     {
                         tempPos.y -= AREA_NEXT_STEP;
                     }

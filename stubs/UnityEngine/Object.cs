@@ -9,7 +9,7 @@ namespace UnityEngine {
 
    public class Object {
       internal bool isDestroyed = false;
-      public string name = "";
+      public virtual string name{ get; set; } = "";
 
       // 破棄されたオブジェクトと null は偽（エンジンと同じ）
       public static implicit operator bool(Object obj){
@@ -304,6 +304,12 @@ namespace UnityEngine {
 
       public Transform transform{
          get{ return attachedTo == null ? null : attachedTo.transform; }
+      }
+
+      // 部品の名前は付いている物の名前（エンジンと同じ）
+      public override string name{
+         get{ return attachedTo == null ? base.name : attachedTo.name; }
+         set{ if(attachedTo == null){ base.name = value; }else{ attachedTo.name = value; } }
       }
 
       public string tag{
