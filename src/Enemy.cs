@@ -251,7 +251,6 @@ public class Enemy : MonoBehaviour
                 isAIChange = false;
                 // The respawn wait counts Update frames, so intRivaivalTime is in frames.
                 intRevivalCnt = intRivaivalTime;
-                intDamejiAnimeCnt = 0;
             }
 
             insEnemySpriteRender.color = def;
@@ -283,6 +282,7 @@ public class Enemy : MonoBehaviour
 
                 insEnemySpriteRender.enabled = true;
                 intEnemyState = 0;
+                intDamejiAnimeCnt = 0;
 
                 // Restores health, physics and full alpha, and puts the enemy back at its start
                 // position.

@@ -79,8 +79,10 @@ public class EnemyMor : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other)
     {
-        // Sends a bare int, while EnemyAttackPoint sends a Common.ResInfos to the same message.
-        other.SendMessage("PlayerDameji", intAtt);
+        Common.ResInfos insResInfos = new Common.ResInfos();
+        insResInfos.intDamejiPoint = intAtt;
+        insResInfos.strName = typeEnemyChar.strName;
+        other.SendMessage("PlayerDameji", insResInfos);
     }
 
     /// <summary>

@@ -91,9 +91,11 @@ public class EnemyOz : MonoBehaviour
     /// <param name="other"></param>
     void OnTriggerEnter(Collider other)
     {
-        // No tag check here: any collider entering the trigger gets PlayerDameji, so its receiver
-        // must accept an int or not exist.
-        other.SendMessage("PlayerDameji", this.intAtt);
+        // No tag check here: any collider entering the trigger gets PlayerDameji.
+        Common.ResInfos insResInfos = new Common.ResInfos();
+        insResInfos.intDamejiPoint = this.intAtt;
+        insResInfos.strName = this.typeEnemyChar.strName;
+        other.SendMessage("PlayerDameji", insResInfos);
     }
 
     /// <summary>

@@ -93,7 +93,10 @@ public class EnemyOz_floor1 : MonoBehaviour
         // Only the Player tag receives contact damage here.
         if (other.CompareTag("Player"))
         {
-            other.SendMessage("PlayerDameji", this.intAtt);
+            Common.ResInfos insResInfos = new Common.ResInfos();
+            insResInfos.intDamejiPoint = this.intAtt;
+            insResInfos.strName = this.typeEnemyChar.strName;
+            other.SendMessage("PlayerDameji", insResInfos);
         }
     }
 

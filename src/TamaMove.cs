@@ -49,9 +49,7 @@ public class TamaMove : MonoBehaviour {
 	//宣言終わり
 
 	void Start () {
-        // Requires the shot to have a parent; a shot spawned at root, as BossAI does with
-        // Instantiate, makes transform.parent null here.
-        Parent = gameObject.transform.parent.gameObject;
+        Parent = gameObject.transform.root.gameObject;
     }
 
 	// Update is called once per frame

@@ -82,7 +82,8 @@ namespace UnityEngine {
          float nearest = maxDistance;
          foreach(Collider col in Colliders(~(1 << 2))){
             float dist;
-            if(Slab(ray, col.Min, col.Max, out dist) && dist <= nearest){
+            // 始点を内に含む箱には当たらない（エンジンと同じ）
+            if(Slab(ray, col.Min, col.Max, out dist) && dist > 0f && dist <= nearest){
                nearest = dist;
                hitInfo.collider = col;
                hitInfo.distance = dist;

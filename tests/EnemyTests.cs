@@ -1,0 +1,226 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// 敵の仕事：野の敵（Enemy と EnemyAI）、モアとオズ、敵の弾とゲージ
+/// </summary>
+public class EnemyTests {
+
+    // PlayerControl の代わりの小さな受け手
+    public class Heroine : MonoBehaviour {
+        public List<Common.ResInfos> hits = new List<Common.ResInfos>();
+        void PlayerDameji(Common.ResInfos typResInfo) { hits.Add(typResInfo); }
+    }
+
+    private Heroine insHeroine;
+    private Collider insHeroineCol;
+
+    public EnemyTests()
+    {
+        Host.Clear();
+        Game.gameSwitch = new bool[100];
+        Game.gSemeraInfo = new Common.typeCharacterParams { intLv = 1, intMHp = 20, intHp = 20, intAtt = 12 };
+    }
+
+    // 場面：Game、SeAudio、メッセージ窓、"PlayerChar"（タグ "Player"）
+    private void Stage(Vector3 vec3Heroine)
+    {
+        Host.Clear();
+        new GameObject("Game").AddComponent<Game>();
+        new GameObject("SeAudio").AddComponent<AudioSource>();
+        new GameObject("MessageText").AddComponent<Text>();
+        new GameObject("SkipNaviText").AddComponent<Text>();
+        GameObject insPlayer = new GameObject("PlayerChar");
+        insPlayer.tag = "Player";
+        insPlayer.transform.position = vec3Heroine;
+        insHeroine = insPlayer.AddComponent<Heroine>();
+        insHeroineCol = insPlayer.AddComponent<BoxCollider>();
+    }
+
+    private static GameObject Child(GameObject insParent, string strName)
+    {
+        GameObject insChild = new GameObject(strName);
+        insChild.transform.SetParent(insParent.transform);
+        insChild.AddComponent<BoxCollider>();
+        return insChild;
+    }
+
+    // 野の敵を、プレハブと同じ部品で。的は EnemyPosReder と同じく "PlayerChar"
+    private static Enemy Field(int intPatern, Vector3 vec3Pos)
+    {
+        GameObject insEnemy = new GameObject("Enemy");
+        insEnemy.transform.position = vec3Pos;
+        insEnemy.AddComponent<Animator>();
+        insEnemy.AddComponent<SpriteRenderer>();
+        insEnemy.AddComponent<Rigidbody>();
+        insEnemy.AddComponent<BoxCollider>();
+        insEnemy.AddComponent<CapsuleCollider>();
+        Enemy insInfo = insEnemy.AddComponent<Enemy>();
+        insInfo.strEnemyName = "スライム";
+        insInfo.intAIMovePatern = intPatern;
+        insInfo.moveSpead = 6f;
+        insInfo.intEnemyMaxHp = 10;
+        insInfo.intEnemyAtt = 4;
+        insInfo.intEnemyDef = 2;
+        insInfo.intEnemyLv = 1;
+        insInfo.intEnemyExp = 30;
+        insInfo.intRivaivalTime = 5;
+        insInfo.KnockBackPower = 3f;
+        insInfo.SeDatas = new List<AudioClip> { new AudioClip(), new AudioClip(), new AudioClip() };
+        insInfo.HitEffectSmall = Host.MakePrefab(new GameObject("HitEffect"));
+        insInfo.insTarget = GameObject.Find("PlayerChar");
+        Child(insEnemy, "EnemyAttackPoint").AddComponent<EnemyAttackPoint>();
+        GameObject insEye = Child(insEnemy, "SerchEye");
+        insEye.layer = LayerMask.NameToLayer("Ignore Raycast");
+        insEye.AddComponent<SerchEye>();
+        return insInfo;
+    }
+
+    private static void Near(Vector3 vec3Expect, Vector3 vec3Actual)
+    {
+        Assert.True((vec3Expect - vec3Actual).magnitude < 1e-3f, "expected " + vec3Expect + " got " + vec3Actual);
+    }
+
+    private static Vector3 V(float x, float z) { return new Vector3(x, 0, z) * 0.1f; }
+
+    [Fact]
+    public void FieldEnemyMovesByThePatternsKeypadCodes()
+    {
+        // 往復：200 フレーム進み、1 フレーム止まり、向きを返す
+        foreach (var row in new[] { (1, V(-1, 0)), (2, V(0, -1)), (3, V(-1, -1)), (4, V(1, -1)) })
+        {
+            Stage(new Vector3(9, 0, 9));
+            Transform insEnemy = Field(row.Item1, Vector3.zero).transform;
+            Host.Step(200);
+            Near(row.Item2 * 200, insEnemy.position);
+            Host.Step();
+            Near(row.Item2 * 200, insEnemy.position);
+            Host.Step();
+            Near(row.Item2 * 199, insEnemy.position);
+        }
+        // 追う・逃げる：z が 0.1 より離れていれば斜め、次に x、どちらも 0.1 以内なら z
+        foreach (var row in new[] {
+            (7, new Vector3(2, 0, 2), V(1, 1)), (7, new Vector3(2, 0, 0.05f), V(1, 0)), (7, new Vector3(0.05f, 0, -0.08f), V(0, -1)),
+            (6, new Vector3(2, 0, 2), V(-1, -1)), (6, new Vector3(2, 0, 0.05f), V(-1, 0)), (6, new Vector3(0.05f, 0, -0.08f), V(0, 1)) })
+        {
+            Stage(row.Item2);
+            Transform insEnemy = Field(row.Item1, Vector3.zero).transform;
+            Host.Step();
+            Near(row.Item3, insEnemy.position);
+        }
+        // 落ちて現れる：ヒロインより下に来るまで落ち、それから巡回か追跡
+        foreach (var row in new[] { (8, V(0, -1)), (9, V(0, 1)), (10, V(-1, 0)), (11, V(1, 0)), (12, V(1, 1)) })
+        {
+            Stage(new Vector3(5, 0, 5));
+            Enemy insEnemy = Field(row.Item1, new Vector3(0, 4, 0));
+            Rigidbody insBody = insEnemy.GetComponent<Rigidbody>();
+            Host.Step(2);
+            Near(new Vector3(0, 4, 0), insEnemy.transform.position);
+            Assert.True(insBody.useGravity && insBody.velocity.y < 0);
+            insEnemy.transform.position = new Vector3(0, -0.5f, 0);
+            Host.Step(3);
+            Assert.False(insBody.useGravity);
+            Near(new Vector3(0, -0.5f, 0) + row.Item2 * 3, insEnemy.transform.position);
+        }
+        // ランダム：100 フレーム立ち、選んだコードで 100 フレーム動く
+        Stage(new Vector3(9, 0, 9));
+        Transform insRandom = Field(5, Vector3.zero).transform;
+        Host.Step(100);
+        Near(Vector3.zero, insRandom.position);
+        Host.Step();
+        Vector3 vec3Step = insRandom.position;
+        Assert.Contains(vec3Step, new[] { V(0, 0), V(-1, -1), V(0, -1), V(1, -1), V(-1, 0), V(1, 0), V(-1, 1), V(0, 1) }, new Vec3Near());
+        Host.Step(99);
+        Near(vec3Step * 100, insRandom.position);
+        // 見回し：61 フレームごとに向きを変え、動かない
+        Stage(new Vector3(9, 0, 9));
+        Enemy insLook = Field(13, Vector3.zero);
+        Animator insAnime = insLook.GetComponent<Animator>();
+        Host.Step();
+        Assert.StartsWith("Idle_", insAnime.currentState);
+        insAnime.Play("Look");
+        Host.Step(60);
+        Assert.Equal("Look", insAnime.currentState);
+        Host.Step();
+        Assert.StartsWith("Idle_", insAnime.currentState);
+        Near(Vector3.zero, insLook.transform.position);
+    }
+
+    [Fact]
+    public void FieldEnemyHitFlashesThenDiesFadesGivesExpOnceAndRevivesAtItsStart()
+    {
+        Stage(new Vector3(9, 0, 9));
+        Enemy insEnemy = Field(1, Vector3.zero);
+        SpriteRenderer insSprite = insEnemy.GetComponent<SpriteRenderer>();
+        Rigidbody insBody = insEnemy.GetComponent<Rigidbody>();
+        Collider insAttackPoint = insEnemy.transform.FindChild("EnemyAttackPoint").GetComponent<BoxCollider>();
+        List<AudioClip> lstSe = GameObject.Find("SeAudio").GetComponent<AudioSource>().playedOneShots;
+        PlayerAttackArea insSword = new GameObject("AttackPoint").AddComponent<PlayerAttackArea>();
+        Host.Step(10);
+
+        // 防御以下：音だけ
+        Game.gSemeraInfo.intAtt = 2;
+        insSword.SendMessage("OnTriggerEnter", insEnemy.GetComponent<BoxCollider>());
+        Assert.Equal(new[] { insEnemy.SeDatas[2] }, lstSe);
+        Host.Step();
+        Assert.Equal(Color.white, insSprite.color);
+        Assert.Equal(V(-11, 0), insEnemy.transform.position);
+
+        // 本当の当たり：30 フレーム赤白に点滅、向き (3 = 右) に押される、動かない
+        Game.gSemeraInfo.intAtt = 11;
+        Game.gSemeraInfo.srtCharcterDirection = 3;
+        insSword.SendMessage("OnTriggerEnter", insEnemy.GetComponent<BoxCollider>());
+        Assert.Equal(insEnemy.SeDatas[0], lstSe[1]);
+        Assert.Equal(new Vector3(3, 0, 0), insBody.velocity);
+        Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
+        Host.Step();
+        Assert.Equal(Color.red, insSprite.color);
+        Host.Step(29);
+        Assert.Equal(Color.white, insSprite.color);
+        Assert.False(insAttackPoint.enabled);
+        Assert.Equal(V(-11, 0), insEnemy.transform.position);
+        Host.Step();
+        Assert.True(insAttackPoint.enabled);
+        Host.Step();
+        Assert.Equal(V(-12, 0), insEnemy.transform.position);
+
+        // 倒す：点滅の後に消えてゆき、経験値は一度だけ
+        Game.gSemeraInfo.intAtt = 12;
+        insSword.SendMessage("OnTriggerEnter", insEnemy.GetComponent<BoxCollider>());
+        Host.Step(31);
+        Assert.Equal(insEnemy.SeDatas[1], lstSe[3]);
+        Assert.Equal(30, Game.gSemeraInfo.intExp);
+        Assert.True(insBody.isKinematic);
+        Assert.False(insEnemy.GetComponent<BoxCollider>().enabled);
+        Host.Step(18);
+        Assert.True(insSprite.color.a < 0.3f);
+        Host.Step(6);
+        Assert.Equal(0f, insSprite.color.a);
+        insEnemy.transform.position = new Vector3(3, -5, 3);
+
+        // intRivaivalTime (5) フレーム待って、出た所に満タンで戻る
+        Host.Step(7 + 5);
+        Assert.Equal(0f, insSprite.color.a);
+        Host.Step();
+        Assert.Equal(Vector3.zero, insEnemy.transform.position);
+        Assert.Equal(1f, insSprite.color.a);
+        Assert.False(insBody.isKinematic);
+        Assert.True(insEnemy.GetComponent<BoxCollider>().enabled && insAttackPoint.enabled);
+        Assert.Equal(30, Game.gSemeraInfo.intExp);
+        // 満タン：9 の傷では倒れず、また 30 フレーム点滅して動き出す
+        Game.gSemeraInfo.intAtt = 11;
+        insSword.SendMessage("OnTriggerEnter", insEnemy.GetComponent<BoxCollider>());
+        Host.Step();
+        Assert.Equal(Color.red, insSprite.color);
+        Host.Step(30);
+        Assert.True(insAttackPoint.enabled);
+        Assert.Equal(30, Game.gSemeraInfo.intExp);
+    }
+
+    private class Vec3Near : IEqualityComparer<Vector3> {
+        public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
+        public int GetHashCode(Vector3 v) { return 0; }
+    }
+}
