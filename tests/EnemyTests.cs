@@ -219,6 +219,66 @@ public class EnemyTests {
         Assert.Equal(30, Game.gSemeraInfo.intExp);
     }
 
+    [Fact]
+    public void AttackPointHurtsThePlayerAndSendsAChaserBackToItsStart()
+    {
+        Stage(new Vector3(30, 0, 0));
+        Enemy insEnemy = Field(7, Vector3.zero);
+        GameObject insPoint = insEnemy.transform.FindChild("EnemyAttackPoint").gameObject;
+        Host.Step(10);
+        insPoint.SendMessage("OnTriggerEnter", insHeroineCol);
+        Assert.Equal(4, insHeroine.hits[0].intDamejiPoint);
+        Assert.Equal("スライム", insHeroine.hits[0].strName);
+
+        // 出た所へ 100 フレームまで戻り、それから追い直す
+        insEnemy.transform.position = V(150, 0);
+        Host.Step(100);
+        Near(V(50, 0), insEnemy.transform.position);
+        Host.Step(2);
+        Near(V(51, 0), insEnemy.transform.position);
+        // 出た所の 0.1 以内に着けば早く終わる
+        insPoint.SendMessage("OnTriggerEnter", insHeroineCol);
+        insEnemy.transform.position = new Vector3(0.35f, 0, 0);
+        Host.Step(6);
+        Near(new Vector3(0.15f, 0, 0), insEnemy.transform.position);
+    }
+
+    [Fact]
+    public void SightSwitchesTheEnemyToItsSightedPattern()
+    {
+        Stage(new Vector3(3, 0, 0));
+        Enemy insEnemy = Field(0, Vector3.zero);
+        insEnemy.isSerchEye = true;
+        insEnemy.intChangedSerchEyeAIPatern = 7;
+        Host.Step(5);
+        Near(Vector3.zero, insEnemy.transform.position);
+        insEnemy.transform.FindChild("SerchEye").SendMessage("OnTriggerEnter", insHeroineCol);
+        Host.Step();
+        Near(V(1, 0), insEnemy.transform.position);
+
+        // SerchPlayerChangeAI：後ろ向き (1) は +z、前向き (0) は -z を、30 度以内で最初に当たる物なら
+        foreach (var row in new[] {
+            (1, new Vector3(2, 0, 5), false, true), (1, new Vector3(3, 0, 5), false, false), (1, new Vector3(0, 0, 5), true, false),
+            (0, new Vector3(1, 0, -5), false, true), (0, new Vector3(0, 0, 5), false, false), (2, new Vector3(-5, 0, 0), false, false) })
+        {
+            Stage(row.Item2);
+            if (row.Item3)
+            {
+                GameObject insWall = new GameObject("Wall");
+                insWall.transform.position = new Vector3(0, 0, 2.5f);
+                insWall.AddComponent<BoxCollider>();
+            }
+            Enemy insEye = Field(0, Vector3.zero);
+            insEye.isSerchEye = true;
+            insEye.intChangedSerchEyeAIPatern = 7;
+            insEye.InitiraizeMuki = (short)row.Item1;
+            Host.Step();
+            Assert.Equal(row.Item4, insEye.SerchPlayerChangeAI());
+            Host.Step();
+            Assert.Equal(row.Item4, insEye.transform.position != Vector3.zero);
+        }
+    }
+
     private class Vec3Near : IEqualityComparer<Vector3> {
         public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
         public int GetHashCode(Vector3 v) { return 0; }
