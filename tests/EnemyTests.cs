@@ -279,6 +279,191 @@ public class EnemyTests {
         }
     }
 
+    private static SpriteRenderer Picture(string strName)
+    {
+        SpriteRenderer insSpr = new GameObject(strName).AddComponent<SpriteRenderer>();
+        insSpr.sprite = new Sprite();
+        return insSpr;
+    }
+
+    // 昔の戦いの敵：絵と当たり判定と、倒された時の出来事
+    private static T Foe<T>(string strEvent) where T : MonoBehaviour, new()
+    {
+        GameObject insFoe = new GameObject("Foe");
+        insFoe.AddComponent<SpriteRenderer>();
+        insFoe.AddComponent<CapsuleCollider>();
+        T insScript = insFoe.AddComponent<T>();
+        foreach (var f in new[] { ("intMHp", (object)10), ("intAtt", 6), ("intDef", 2), ("intLv", 1), ("intExp", 40), ("EventScriptCsvName", strEvent),
+            ("insSeAudio", GameObject.Find("SeAudio").GetComponent<AudioSource>()), ("SeDatas", new List<AudioClip> { new AudioClip() }) })
+        {
+            typeof(T).GetField(f.Item1).SetValue(insScript, f.Item2);
+        }
+        return insScript;
+    }
+
+    private void Strike(Component insFoe, int intAtt)
+    {
+        Game.gSemeraInfo.intAtt = intAtt;
+        new GameObject("AttackPoint").AddComponent<PlayerAttackArea>().SendMessage("OnTriggerEnter", insFoe.GetComponent<CapsuleCollider>());
+    }
+
+    [Fact]
+    public void MorHurtsByTouchAndWhenBeatenPlaysItsEventGivesExpAndResumes()
+    {
+        Stage(Vector3.zero);
+        SpriteRenderer insCutIn = Picture("EnemyCutIn");
+        SpriteRenderer insState = Picture("EnemyState");
+        Transform insSemera = Picture("SemeraCutIn").transform;
+        EnemyMor insMor = Foe<EnemyMor>("EnemyEvent");
+        insMor.sprMoreDown = new Sprite();
+        Host.Step();
+        insMor.SendMessage("OnTriggerEnter", insHeroineCol);
+        Assert.Equal(6, insHeroine.hits[0].intDamejiPoint);
+        Assert.Equal("モア", insHeroine.hits[0].strName);
+
+        Strike(insMor, 7);
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Assert.Single(insMor.insSeAudio.playedOneShots);
+        Strike(insMor, 7);
+        Host.Step();
+        Assert.Equal(insMor.sprMoreDown, insMor.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(Game.STATE.EVENT, Game.instance.state);
+        Assert.Null(insCutIn.sprite);
+        Assert.Null(insState.sprite);
+        Assert.False(insMor.GetComponent<CapsuleCollider>().enabled);
+        Assert.Equal("倒した", GameObject.Find("MessageText").GetComponent<Text>().text);
+        Assert.Equal(0, Game.gSemeraInfo.intExp);
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Assert.True(Game.gameSwitch[6]);
+        Assert.Equal(40, Game.gSemeraInfo.intExp);
+        Assert.Equal(new Vector3(Common.ENEMY_CUTIN_INIT_XPOS, Common.ENEMY_CUTIN_INIT_YPOS, Common.ENEMY_CUTIN_INIT_ZPOS), insCutIn.transform.localPosition);
+        Assert.Equal(new Vector3(Common.PLAYER_CUTIN_INIT_XPOS, Common.PLAYER_CUTIN_INIT_YPOS, Common.PLAYER_CUTIN_INIT_ZPOS), insSemera.localPosition);
+        Host.Step(3);
+        Assert.Equal(40, Game.gSemeraInfo.intExp);
+    }
+
+    [Fact]
+    public void OzHurtsByTouchEndsTheGameWhenBeatenAndOnFloor1PlaysItsEventOnceWhenSheIsLow()
+    {
+        Stage(Vector3.zero);
+        EnemyOz insOz = Foe<EnemyOz>("EnemyEvent");
+        insOz.sprOzDown = new Sprite();
+        Host.Step();
+        insOz.SendMessage("OnTriggerEnter", insHeroineCol);
+        Assert.Equal(6, insHeroine.hits[0].intDamejiPoint);
+        Assert.Equal("オズ", insHeroine.hits[0].strName);
+        Strike(insOz, 12);
+        Assert.Single(insOz.insSeAudio.playedOneShots);
+        Host.Step();
+        Assert.Equal(insOz.sprOzDown, insOz.GetComponent<SpriteRenderer>().sprite);
+        Assert.Equal(Game.STATE.EVENT, Game.instance.state);
+        Assert.False(insOz.GetComponent<CapsuleCollider>().enabled);
+        Assert.Null(Host.loadedLevel);
+        Host.Step();
+        Assert.Equal("ENDING", Host.loadedLevel);
+
+        // 1 階：鎧が壊れ、HP が最大の 4 分の 1 以下になったら一度だけ
+        Stage(Vector3.zero);
+        SpriteRenderer insOzState = Picture("OzState");
+        SpriteRenderer insOzCutIn = Picture("OzCutIn");
+        EnemyOz_floor1 insOz1 = Foe<EnemyOz_floor1>("EnemyEvent");
+        Game.gSemeraInfo.ArmorState = 2;
+        Game.gSemeraInfo.intHp = 6;
+        Host.Step();
+        insOz1.SendMessage("OnTriggerEnter", insHeroineCol);
+        insOz1.SendMessage("OnTriggerEnter", insOzState.gameObject.AddComponent<BoxCollider>());
+        Assert.Equal(new[] { 6 }, insHeroine.hits.ConvertAll(r => r.intDamejiPoint));
+        Assert.Equal("オズ", insHeroine.hits[0].strName);
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Game.gSemeraInfo.intHp = 5;
+        Host.Step();
+        Assert.Equal(Game.STATE.EVENT, Game.instance.state);
+        Assert.Null(insOzState.sprite);
+        Assert.NotNull(insOzCutIn.sprite);
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Assert.Null(insOzCutIn.sprite);
+        Assert.True(Game.gameSwitch[1]);
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+    }
+
+    [Fact]
+    public void EnemyShotsMoveOnlyInPlayHomeInForAWhileHurtHerAndVanish()
+    {
+        Stage(new Vector3(10, 1, 0));
+        // BossAI と同じく、プレハブから親なしで出す
+        GameObject insPrefab = Host.MakePrefab(new GameObject("Tama"));
+        insPrefab.AddComponent<SphereCollider>();
+        insPrefab.AddComponent<TamaMove>().intDamejiPoint = 3;
+        TamaMove insPlain = Object.Instantiate(insPrefab).GetComponent<TamaMove>();
+        insPlain.fMoveSpeedX = 6;
+        insPlain.fMoveSpeedZ = -3;
+        TamaMove insHoming = Object.Instantiate(insPrefab).GetComponent<TamaMove>();
+        insHoming.isHomingFlg = true;
+        insHoming.fMoveSpeedX = insHoming.fMoveSpeedY = insHoming.fMoveSpeedZ = 6;
+        insHoming.insTargetChar = GameObject.Find("PlayerChar");
+        Host.Step();
+        Near(new Vector3(0.1f, 0, -0.05f), insPlain.transform.position);
+        Near(new Vector3(0.1f, 0.1f, 0), insHoming.transform.position);
+
+        // 10 フレームごとに向き直す
+        insHeroine.transform.position = new Vector3(-10, -1, 3);
+        Host.Step(9);
+        Near(new Vector3(1, 1, 0), insHoming.transform.position);
+        Host.Step();
+        Near(new Vector3(0.9f, 0.9f, 0.1f), insHoming.transform.position);
+        // 止めている間は動かず、数えもしない
+        Game.instance.state = Game.STATE.EVENT;
+        Host.Step(5);
+        Near(new Vector3(0.9f, 0.9f, 0.1f), insHoming.transform.position);
+        Near(new Vector3(1.1f, 0, -0.55f), insPlain.transform.position);
+        Game.instance.state = Game.STATE.GAMESTART;
+        // 1000 フレームの後はまっすぐ
+        Host.Step(988);
+        Vector3 vec3Prev = insHoming.transform.position;
+        Host.Step();
+        Vector3 vec3Last = insHoming.transform.position;
+        insHeroine.transform.position = vec3Last - (vec3Last - vec3Prev) * 1000;
+        Host.Step(10);
+        Near(vec3Last + (vec3Last - vec3Prev) * 10, insHoming.transform.position);
+
+        // ヒロインに当たれば傷つけて消え、地面・壁・彼女の弾でも消える
+        insPlain.SendMessage("OnTriggerEnter", insHeroineCol);
+        Assert.False(insPlain);
+        Assert.Equal(3, insHeroine.hits[0].intDamejiPoint);
+        foreach (string strTag in new[] { "Grounds", "Wall", "PlayerTama", "Untagged" })
+        {
+            TamaMove insTama = Object.Instantiate(insPrefab).GetComponent<TamaMove>();
+            GameObject insThing = new GameObject(strTag);
+            insThing.tag = strTag;
+            insTama.SendMessage("OnTriggerEnter", insThing.AddComponent<BoxCollider>());
+            Assert.Equal(strTag != "Untagged", !insTama);
+        }
+        Assert.Single(insHeroine.hits);
+    }
+
+    [Fact]
+    public void EnemyLifeGageFollowsItsEnemyOnTheScreen()
+    {
+        Stage(Vector3.zero);
+        new GameObject("Canvas").AddComponent<Canvas>();
+        GameObject insCamera = new GameObject("Main Camera");
+        insCamera.tag = "MainCamera";
+        insCamera.AddComponent<Camera>().transform.position = new Vector3(0, 0, -10);
+        LifeGageEnemy insGage = new GameObject("Enemy").AddComponent<LifeGageEnemy>();
+        insGage.meterPrepab = Host.MakePrefab(new GameObject("Meter")).AddComponent<Slider>();
+        insGage.offSet = new Vector2(0, 30);
+        Host.Step();
+        Transform insMeter = GameObject.Find("Canvas/Meter(Clone)").transform;
+        Assert.Equal(new Vector3(512, 414, 10), insMeter.position);
+        insGage.transform.position = new Vector3(5, 2, 0);
+        Host.Step();
+        Assert.Equal(new Vector3(517, 416, 10), insMeter.position);
+    }
+
     private class Vec3Near : IEqualityComparer<Vector3> {
         public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
         public int GetHashCode(Vector3 v) { return 0; }
