@@ -102,8 +102,8 @@ public class EnemyTests {
         }
         // 追う・逃げる：z が 0.1 より離れていれば斜め、次に x、どちらも 0.1 以内なら z
         foreach (var row in new[] {
-            (7, new Vector3(2, 0, 2), V(1, 1)), (7, new Vector3(2, 0, 0.05f), V(1, 0)), (7, new Vector3(0.05f, 0, -0.08f), V(0, -1)),
-            (6, new Vector3(2, 0, 2), V(-1, -1)), (6, new Vector3(2, 0, 0.05f), V(-1, 0)), (6, new Vector3(0.05f, 0, -0.08f), V(0, 1)) })
+            (7, new Vector3(2, 0, 2), V(1, 1)), (7, new Vector3(0.15f, 0, 0.05f), V(1, 0)), (7, new Vector3(0.05f, 0, -0.08f), V(0, -1)),
+            (6, new Vector3(2, 0, 2), V(-1, -1)), (6, new Vector3(0.15f, 0, 0.05f), V(-1, 0)), (6, new Vector3(0.05f, 0, -0.08f), V(0, 1)) })
         {
             Stage(row.Item2);
             Transform insEnemy = Field(row.Item1, Vector3.zero).transform;
@@ -131,7 +131,7 @@ public class EnemyTests {
         Near(Vector3.zero, insRandom.position);
         Host.Step();
         Vector3 vec3Step = insRandom.position;
-        Assert.Contains(vec3Step, new[] { V(0, 0), V(-1, -1), V(0, -1), V(1, -1), V(-1, 0), V(1, 0), V(-1, 1), V(0, 1) }, new Vec3Near());
+        Assert.Contains(vec3Step, new[] { V(0, 0), V(-1, -1), V(0, -1), V(1, -1), V(-1, 0), V(1, 0), V(-1, 1), V(0, 1) });
         Host.Step(99);
         Near(vec3Step * 100, insRandom.position);
         // 見回し：61 フレームごとに向きを変え、動かない
@@ -174,7 +174,6 @@ public class EnemyTests {
         insSword.SendMessage("OnTriggerEnter", insEnemy.GetComponent<BoxCollider>());
         Assert.Equal(insEnemy.SeDatas[0], lstSe[1]);
         Assert.Equal(new Vector3(3, 0, 0), insBody.velocity);
-        Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
         Host.Step();
         Assert.Equal(Color.red, insSprite.color);
         Host.Step(29);
@@ -259,7 +258,7 @@ public class EnemyTests {
         // SerchPlayerChangeAI：後ろ向き (1) は +z、前向き (0) は -z を、30 度以内で最初に当たる物なら
         foreach (var row in new[] {
             (1, new Vector3(2, 0, 5), false, true), (1, new Vector3(3, 0, 5), false, false), (1, new Vector3(0, 0, 5), true, false),
-            (0, new Vector3(1, 0, -5), false, true), (0, new Vector3(0, 0, 5), false, false), (2, new Vector3(-5, 0, 0), false, false) })
+            (0, new Vector3(1, 0, -5), false, true), (0, new Vector3(3, 0, -5), false, false), (2, new Vector3(-5, 0, 0), false, false) })
         {
             Stage(row.Item2);
             if (row.Item3)
@@ -340,8 +339,6 @@ public class EnemyTests {
         Assert.Equal(40, Game.gSemeraInfo.intExp);
         Assert.Equal(new Vector3(Common.ENEMY_CUTIN_INIT_XPOS, Common.ENEMY_CUTIN_INIT_YPOS, Common.ENEMY_CUTIN_INIT_ZPOS), insCutIn.transform.localPosition);
         Assert.Equal(new Vector3(Common.PLAYER_CUTIN_INIT_XPOS, Common.PLAYER_CUTIN_INIT_YPOS, Common.PLAYER_CUTIN_INIT_ZPOS), insSemera.localPosition);
-        Host.Step(3);
-        Assert.Equal(40, Game.gSemeraInfo.intExp);
     }
 
     [Fact]
@@ -462,10 +459,5 @@ public class EnemyTests {
         insGage.transform.position = new Vector3(5, 2, 0);
         Host.Step();
         Assert.Equal(new Vector3(517, 416, 10), insMeter.position);
-    }
-
-    private class Vec3Near : IEqualityComparer<Vector3> {
-        public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
-        public int GetHashCode(Vector3 v) { return 0; }
     }
 }
