@@ -7,8 +7,8 @@ using UnityEngine;
 public class EnemyOz : MonoBehaviour
 {
     /// <summary>
-    /// Inspector stats copied into the character record by InitOzInfo; intAtt is also sent as-is to
-    /// whatever enters the trigger.
+    /// Inspector stats copied into the character record by InitOzInfo; intAtt is also sent, with
+    /// Oz's name, to whatever enters the trigger.
     /// </summary>
     public int intMHp;
     public int intMSp;
