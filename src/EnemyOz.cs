@@ -7,8 +7,8 @@ using UnityEngine;
 public class EnemyOz : MonoBehaviour
 {
     /// <summary>
-    /// Inspector stats copied into the character record by InitOzInfo; intAtt is also sent as-is to
-    /// whatever enters the trigger.
+    /// Inspector stats copied into the character record by InitOzInfo; intAtt is also sent, with
+    /// Oz's name, to whatever enters the trigger.
     /// </summary>
     public int intMHp;
     public int intMSp;
@@ -91,9 +91,11 @@ public class EnemyOz : MonoBehaviour
     /// <param name="other"></param>
     void OnTriggerEnter(Collider other)
     {
-        // No tag check here: any collider entering the trigger gets PlayerDameji, so its receiver
-        // must accept an int or not exist.
-        other.SendMessage("PlayerDameji", this.intAtt);
+        // No tag check here: any collider entering the trigger gets PlayerDameji.
+        Common.ResInfos insResInfos = new Common.ResInfos();
+        insResInfos.intDamejiPoint = this.intAtt;
+        insResInfos.strName = this.typeEnemyChar.strName;
+        other.SendMessage("PlayerDameji", insResInfos);
     }
 
     /// <summary>
