@@ -141,7 +141,9 @@ public class Trap : MonoBehaviour {
                 Game.gSemeraInfo.insGetItems[cnt] = TmpItem;
             }
             if (Game.gSemeraInfo.insEquipWepon.intGetIndex > insItem.intGetIndex)
+            {
                 Game.gSemeraInfo.insEquipWepon.intGetIndex--;
+            }
         }
 
 
