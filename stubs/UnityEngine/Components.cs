@@ -8,7 +8,6 @@ namespace UnityEngine {
    // 当たり判定は、物の世界座標を中心に各向き localScale の半分の箱
    public class Collider : Component {
       public bool enabled = true;
-      public bool isTrigger = false;
 
       internal Vector3 Min{ get{ return transform.position - HalfSize; } }
       internal Vector3 Max{ get{ return transform.position + HalfSize; } }
@@ -86,7 +85,6 @@ namespace UnityEngine {
             if(Slab(ray, col.Min, col.Max, out dist) && dist > 0f && dist <= nearest){
                nearest = dist;
                hitInfo.collider = col;
-               hitInfo.distance = dist;
             }
          }
          return hitInfo.collider != null;

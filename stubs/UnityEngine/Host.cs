@@ -17,7 +17,6 @@ namespace UnityEngine {
       public static string loadedLevel = null;
       public static bool quitAsked = false;
       public static string resourcesPath = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
-      public static int frameCount = 0;
       internal static bool stepping = false;
       internal static List<Object> pendingDestroy = new List<Object>();
 
@@ -56,7 +55,6 @@ namespace UnityEngine {
          keysDown.Clear();
          keysUp.Clear();
          mouseDown = false;
-         frameCount++;
       }
 
       public static void Step(int frames){
