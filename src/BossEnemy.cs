@@ -576,7 +576,7 @@ public class BossEnemy : MonoBehaviour
             if (insEnemyChar.ArmorState == (int)Common.ARMOR_STATE.BREAK)
             {
                 // The knockback direction follows the player's facing, with 2 and 3 pushing on x
-                // and 0 and 1 pushing on z, and it applies only once the armour state is WITHOUT.
+                // and 0 and 1 pushing on z, and it applies only once the armour state is BREAK.
                 switch (Game.gSemeraInfo.srtCharcterDirection)
                 {
                     case 2:

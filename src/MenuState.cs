@@ -698,8 +698,8 @@ public class MenuState : MonoBehaviour
             Game.gSemeraInfo.insEquipArmor = Game.gSemeraInfo.insGetItems[ ttt ];
             insTxtTotalDef.text = string.Format( "{0}", (Game.gSemeraInfo.intDef + ArmorItems[ intCoursolArmor ].intAddDef));                //　トータル防御力を防具装備に沿って変える
             // Id 1 selects the no-armour look. Otherwise the look depends on remaining durability
-            // being above half: with a maximum of 5, the threshold is 2.5, so 3 gives ARMOR_MAX
-            // and 2 gives ARMOR_FEW.
+            // being above half: with a maximum of 5, the threshold is 2.5, so 3 gives NONE_BREAK
+            // and 2 gives HARF_BREAK.
             if (Game.gSemeraInfo.insEquipArmor.intId == 1)     //1・・・法被(最初の防具)の配列　防具（Sprite側）とIDSが合ってないとバグる
             {
                 Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;

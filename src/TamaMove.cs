@@ -144,14 +144,17 @@ public class TamaMove : MonoBehaviour {
         Debug.Log("球");
 
         //球あたった　ダメージ付与
-        if (isPlayerHitDestoroy && other.tag == "Player")
+        if (other.tag == "Player")
         {
             Common.ResInfos insResInfos;
             insResInfos = new Common.ResInfos();
             insResInfos.intDamejiPoint = intDamejiPoint;
             insResInfos.strName = "球";
             other.SendMessage("PlayerDameji", insResInfos);
-            Destroy(gameObject);
+            if (isPlayerHitDestoroy)
+            {
+                Destroy(gameObject);
+            }
         }
 
         // Ground, walls and player shots remove any shot, including the non-destroying kind.

@@ -86,9 +86,12 @@ public class Trap : MonoBehaviour {
                     Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;
 
                     ItemDitected(Game.gSemeraInfo.insEquipArmor);
+                    //防具が無くなったので全裸鎧を着る(1=>裸鎧)
+                    Game.gSemeraInfo.insEquipArmor = Game.gSemeraInfo.insGetItems[1];
 
-                    //HPを満タンに
-                    Game.gSemeraInfo.intHp = Game.gSemeraInfo.intMHp;
+                    //HPを満タンに（SPは触れた時の0のまま）
+                    insPlayer.SendMessage("PlayerRecovery");
+                    Game.gSemeraInfo.intSp = 0;
                     // The HP refill and return to play happen only after the script finishes.
                     Game.instance.state = Game.STATE.GAMESTART;
 

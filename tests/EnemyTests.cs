@@ -440,6 +440,13 @@ public class EnemyTests {
             Assert.Equal(strTag != "Untagged", !insTama);
         }
         Assert.Single(insHeroine.hits);
+
+        // 急襲の EffectBool（BossAI.ArealReid が作るように消えない弾）は傷つけて残る
+        TamaMove insEffect = Object.Instantiate(insPrefab).GetComponent<TamaMove>();
+        insEffect.isPlayerHitDestoroy = false;
+        insEffect.SendMessage("OnTriggerEnter", insHeroineCol);
+        Assert.True(insEffect);
+        Assert.Equal(3, insHeroine.hits[1].intDamejiPoint);
     }
 
     [Fact]

@@ -260,26 +260,25 @@ public class FloorTests {
         }
     }
 
-    private static void StartingHeroine()
-    {
-        new GameObject("Init").AddComponent<InitGames>().ItemScriptCsvName = "ItemData";
-        PlayerInitInfoSet insInit = new GameObject("PlayerInit").AddComponent<PlayerInitInfoSet>();
-        insInit.intDefaultHp = 30;
-        insInit.intDefaultSp = 10;
-        Host.Step();
-    }
-
     [Fact]
     public void TrapTakesIntactArmourOnceAndRefillsHp()
     {
-        StartingHeroine();
-        Collider insPlayerCol = Stage().AddComponent<BoxCollider>();
+        // 本物の PlayerControl が載った PlayerChar の場面（HP 30、防御 3、旅の鎧 +3）
+        new PlayerTests();
+        new GameObject("MessageText").AddComponent<Text>();
+        new GameObject("SkipNaviText").AddComponent<Text>();
+        GameObject insPlayer = GameObject.Find("PlayerChar");
+        Collider insPlayerCol = insPlayer.AddComponent<BoxCollider>();
         GameObject insTrapObj = new GameObject("Trap");
         SpriteRenderer insTrapSpr = insTrapObj.AddComponent<SpriteRenderer>();
         Trap insTrap = insTrapObj.AddComponent<Trap>();
         insTrap.strEventScriptName = "FloorEvent";
         insTrap.intSwitchNo = 30;
-        Game.gSemeraInfo.intHp = 4;
+        Common.ResInfos insHit = new Common.ResInfos();
+        insHit.intDamejiPoint = 10;
+        insPlayer.SendMessage("PlayerDameji", insHit);
+        Host.Step(20);
+        Assert.Equal(26, Game.gSemeraInfo.intHp);
 
         Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.HARF_BREAK;
         Host.Step();
@@ -298,16 +297,22 @@ public class FloorTests {
         Host.Step(5);
         Assert.Equal(Game.STATE.EVENT, Game.instance.state);
 
+        // 終わって数フレーム：HP は満タン、SP は 0、法被を着て、外した鎧の防御は数えない
         EndScript();
+        Host.Step(3);
         Common.typeCharacterParams info = Game.gSemeraInfo;
         Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
-        Assert.Equal(0, info.insEquipArmor.intNowAp);
         Assert.Equal((int)Common.ARMOR_STATE.BREAK, info.ArmorState);
         Assert.Equal(new[] { 0, 1, 9, 4 }, info.insGetItems.Select(item => item.intId));
         Assert.Equal(new[] { 0, 1, 2, 3 }, info.insGetItems.Select(item => item.intGetIndex));
         Assert.Equal(info.insEquipWepon.intId, info.insGetItems[info.insEquipWepon.intGetIndex].intId);
+        Assert.Equal("法被", info.insEquipArmor.strName);
         Assert.Equal(30, info.intHp);
+        Assert.Equal(0, info.intSp);
         Assert.False(insTrapSpr.enabled);
+        insPlayer.SendMessage("PlayerDameji", insHit);
+        Host.Step();
+        Assert.Equal(23, Game.gSemeraInfo.intHp);
 
         Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.NONE_BREAK;
         Host.Step();
