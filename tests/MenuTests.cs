@@ -51,14 +51,7 @@ public class MenuTests {
     private void BuildScene()
     {
         new GameObject("Init").AddComponent<InitGames>().ItemScriptCsvName = "ItemData";
-        PlayerInitInfoSet insInit = new GameObject("PlayerInit").AddComponent<PlayerInitInfoSet>();
-        insInit.strCharMame = "セメラ";
-        insInit.intDefaultHp = 30;
-        insInit.intDefaultSp = 10;
-        insInit.intDefaultAttack = 5;
-        insInit.intDefaultDeffence = 3;
-        insInit.intDefaultLv = 2;
-        insInit.intDefaultExp = 150;
+        StartTests.NewHeroine();
         Host.Step();
 
         new GameObject("Game").AddComponent<Game>();

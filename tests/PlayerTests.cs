@@ -29,13 +29,7 @@ public class PlayerTests {
         Host.Clear();
         new GameObject("Game").AddComponent<Game>();
         new GameObject("Init").AddComponent<InitGames>().ItemScriptCsvName = "ItemData";
-        PlayerInitInfoSet insInit = new GameObject("PlayerInit").AddComponent<PlayerInitInfoSet>();
-        insInit.intDefaultHp = 30;
-        insInit.intDefaultSp = 10;
-        insInit.intDefaultAttack = 5;
-        insInit.intDefaultDeffence = 3;
-        insInit.intDefaultLv = 2;
-        insInit.intDefaultExp = 150;
+        StartTests.NewHeroine();
         GameObject insState = new GameObject("SemeraState");
         insStateSpr = insState.AddComponent<SpriteRenderer>();
         insState.AddComponent<Rigidbody>().isKinematic = true;

@@ -23,6 +23,19 @@ public class StartTests {
         Host.Step();
     }
 
+    // 新しいゲームの主人公（セメラ、HP 30、SP 10、攻撃 5、防御 3、Lv 2、経験 150）
+    internal static void NewHeroine()
+    {
+        PlayerInitInfoSet insInit = new GameObject("PlayerInit").AddComponent<PlayerInitInfoSet>();
+        insInit.strCharMame = "セメラ";
+        insInit.intDefaultHp = 30;
+        insInit.intDefaultSp = 10;
+        insInit.intDefaultAttack = 5;
+        insInit.intDefaultDeffence = 3;
+        insInit.intDefaultLv = 2;
+        insInit.intDefaultExp = 150;
+    }
+
     [Fact]
     public void InitGamesPutsEveryRowOfTheItemTableIntoItemList()
     {
@@ -100,14 +113,7 @@ public class StartTests {
     {
         LoadItems();
         Game.gameSwitch[5] = true;
-        PlayerInitInfoSet insInit = new GameObject("PlayerInit").AddComponent<PlayerInitInfoSet>();
-        insInit.strCharMame = "セメラ";
-        insInit.intDefaultHp = 30;
-        insInit.intDefaultSp = 10;
-        insInit.intDefaultAttack = 5;
-        insInit.intDefaultDeffence = 3;
-        insInit.intDefaultLv = 2;
-        insInit.intDefaultExp = 150;
+        NewHeroine();
         Host.Step();
 
         Common.typeCharacterParams info = Game.gSemeraInfo;
