@@ -120,7 +120,8 @@ public class BossAI : MonoBehaviour {
             {
                 CompleteFlg = false;
             }
-            // Z is closed first: diagonal moves until Z is within 0.1, then X alone, then Z alone.
+            // Z is closed first: diagonal moves (Z alone when X is exactly level) until Z is within
+            // 0.1, then X alone, then Z alone.
             if (EnemyPos.z - TargetPos.z > 0.1f || EnemyPos.z - TargetPos.z < -0.1f)
             {
                 if (TargetPos.x < EnemyPos.x && TargetPos.z < EnemyPos.z)
@@ -139,6 +140,14 @@ public class BossAI : MonoBehaviour {
                 else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
                 {
                     intEnemyAct = (int)Common.AI_SIJI_MUKI.RIGHT_UP; //右下　Ｚ軸プラス
+                }
+                else if (TargetPos.z < EnemyPos.z)
+                {
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.DOWN;	//　Ｚ軸マイナス
+                }
+                else if (TargetPos.z > EnemyPos.z)
+                {
+                    intEnemyAct = (int)Common.AI_SIJI_MUKI.UP;	//　Ｚ軸プラス
                 }
             }
             else if (EnemyPos.x - TargetPos.x > 0.1f || EnemyPos.x - TargetPos.x < -0.1f)

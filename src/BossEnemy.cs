@@ -380,7 +380,7 @@ public class BossEnemy : MonoBehaviour
         Common.typeCharacterParams insTypeData = new Common.typeCharacterParams();
         // HP starts full: current and maximum HP both take intEnemyMaxHp.
         insTypeData.intHp = insTypeData.intMHp = this.intEnemyMaxHp;
-        insTypeData.intSp = insTypeData.intSp = this.intEnemyMaxSp;
+        insTypeData.intSp = insTypeData.intMSp = this.intEnemyMaxSp;
         insTypeData.intAtt = this.intEnemyAtt;
         insTypeData.intDef = this.intEnemyDef;
         insTypeData.intLv = this.intEnemyLv;

@@ -13,7 +13,7 @@ public class CsvReader : MonoBehaviour {
          TextAsset csv = Resources.Load("CsvData/" + str, typeof(TextAsset)) as TextAsset; //csvファイル
          StringReader reader = new StringReader(csv.text);
          csvs(reader);
-      }catch(IOException e){
+      }catch(System.NullReferenceException e){
          Debug.Log(e + "CsvData/" + str + "の読み込みに失敗しました。(注：ファイル名に.csvは不要)");
       }
    }

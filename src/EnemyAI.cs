@@ -245,8 +245,8 @@ public class EnemyAI
     int AgentEnemy(Vector3 EnemyPos,Vector3 TargetPos)
     {
         int intAIPattern = 0;
-        // A 0.1 dead zone: z is chased first by a diagonal, then x, then straight z; when both are
-        // within 0.1 the result is 0.
+        // A 0.1 dead zone: z is chased first by a diagonal (straight along z when x is exactly
+        // level), then x, then straight z; when both are within 0.1 the result is 0.
         if (EnemyPos.z - TargetPos.z > 0.1f || EnemyPos.z - TargetPos.z < -0.1f)
         {
             /*----デットゾーンで押し出すのは０-------*/
@@ -265,6 +265,14 @@ public class EnemyAI
             else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
                 intAIPattern = 9;
+            }
+            else if (TargetPos.z < EnemyPos.z)
+            {
+                intAIPattern = 2;
+            }
+            else if (TargetPos.z > EnemyPos.z)
+            {
+                intAIPattern = 8;
             }
 
         } else if (EnemyPos.x - TargetPos.x > 0.1f || EnemyPos.x - TargetPos.x < -0.1f)
@@ -317,6 +325,14 @@ public class EnemyAI
             else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
                 intAIPattern = 1;
+            }
+            else if (TargetPos.z < EnemyPos.z)
+            {
+                intAIPattern = 8;
+            }
+            else if (TargetPos.z > EnemyPos.z)
+            {
+                intAIPattern = 2;
             }
 
         }

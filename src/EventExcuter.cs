@@ -39,7 +39,7 @@ public class EventExcuter : MonoBehaviour
 	/// </summary>
 	Animator m_Animator;
 	
-	GameObject m_GameObject = new GameObject();
+	GameObject m_GameObject;
 	
 	SpriteRenderer m_feadeSprite = new SpriteRenderer();
 	/// <summary>
@@ -51,7 +51,7 @@ public class EventExcuter : MonoBehaviour
 	/// </summary>
 	Vector3 vec3SizeFeadeCnt = new Vector3();
 	
-	GameObject m_WrkActiveGameObject = new GameObject();
+	GameObject m_WrkActiveGameObject;
 	
 	private bool isShortCut = false;
 	
@@ -273,9 +273,9 @@ public class EventExcuter : MonoBehaviour
 				}
 				break;
 			case 3:
-				intShortCutProgressCnt ++;
-				// The counter goes back to zero and false is returned, the same end signal a
-				// normal run gives when no rows are left.
+				// Both counters go back to zero, so a later skip starts from its first step, and
+				// false is returned, the same end signal a normal run gives when no rows are left.
+				intShortCutProgressCnt = 0;
 				EventProgressCnt = 0;
 				retBool = false;
 				isShortCut = false;
@@ -353,6 +353,7 @@ public class EventExcuter : MonoBehaviour
 				if(isMoveFin == true)
 				{
 					intWalkExcutedCnt = 0;
+					intOneWalkCnt = 0;
 					EventProgressCnt ++;	
 				}
 			}
@@ -696,7 +697,7 @@ public class EventExcuter : MonoBehaviour
 			}
 			
 		}
-		catch(System.IO.IOException e)
+		catch(System.NullReferenceException e)
 		{
 			Debug.Log(e +"：表示/非表示対象のgameObject" + strTargetGameObjctName + "がありません！");
 		}
@@ -941,8 +942,9 @@ public class EventExcuter : MonoBehaviour
 		}
 		vec3PlayerPos.z += intZoomInOutSpeed * intWrkWalk;
 		objMoveObj.transform.position = vec3PlayerPos;
-		// The shared step counter is cleared so the next move starts from zero.
+		// The shared step counters are cleared so the next move starts from zero.
 		intWalkExcutedCnt = 0;
+		intOneWalkCnt = 0;
 	}
 	
 }

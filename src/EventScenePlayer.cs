@@ -50,21 +50,21 @@ public class EventScenePlayer : MonoBehaviour
     private void PlayerMukiSet()
     {
 
-        // insSprites must hold four entries ordered front, left, right, back; facing 1 uses index
-        // 3.
+        // insMukiSprites must hold four entries ordered front, left, right, back; facing 1 uses
+        // index 3.
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
             case 0:
-                sprRend.sprite = this.insSprites[0];
+                sprRend.sprite = this.insMukiSprites[0];
                 break;
             case 1:
-                sprRend.sprite = this.insSprites[3];
+                sprRend.sprite = this.insMukiSprites[3];
                 break;
             case 2:
-                sprRend.sprite = this.insSprites[1];
+                sprRend.sprite = this.insMukiSprites[1];
                 break;
             case 3:
-                sprRend.sprite = this.insSprites[2];
+                sprRend.sprite = this.insMukiSprites[2];
                 break;
             default:
                 break;

@@ -53,9 +53,12 @@ public class Floor2Event : MonoBehaviour
         insMapchipReder = new MapChipReder(MapChipCsvName);
         insMapchipReder.MapChipSetExec(insWallPrepabs);
 
-        // State is set to EVENT in Start and is not reset until the script finishes, even when the
-        // switch is already set.
-        Game.instance.state = Game.STATE.EVENT;
+        // State becomes EVENT at load and returns to GAMESTART when the script finishes; with the
+        // switch already set the script does not run, so play starts at once.
+        if (!Game.gameSwitch[(int)Common.GAME_SWITCH.SW_COMPLETE_NOMAL_EVENT_2])
+        {
+            Game.instance.state = Game.STATE.EVENT;
+        }
 
         insEnemyPosReader = new EnemyPosReder(EnemyPosCsvName, insEnemyPrepabs);
         insEnemyPosReader.EnemySetExec();

@@ -47,8 +47,12 @@ public class Floor3Event : MonoBehaviour
 
         insMapchipReder = new MapChipReder(MapChipCsvName);
         insMapchipReder.MapChipSetExec(insWallPrepabs);
-        // State becomes EVENT at load and returns to GAMESTART only when this script completes.
-        Game.instance.state = Game.STATE.EVENT;
+        // State becomes EVENT at load and returns to GAMESTART when the script finishes; with the
+        // switch already set the script does not run, so play starts at once.
+        if (!Game.gameSwitch[(int)Common.GAME_SWITCH.SW_COMPLETE_NOMAL_EVENT_3])
+        {
+            Game.instance.state = Game.STATE.EVENT;
+        }
     }
 
     void Update()

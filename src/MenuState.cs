@@ -150,6 +150,7 @@ public class MenuState : MonoBehaviour
         Rect canvasRect = insMenuCanvasRecTrans.rect;
         canvasRect.width = CANVAS_WIDTH * factorSizeX;
         canvasRect.height = CANVAS_HEIGHT * factorSizeY;
+        insMenuCanvasRecTrans.sizeDelta = new Vector2( canvasRect.width, canvasRect.height );
 
         insAudio = this.GetComponent<AudioSource>();
     }
@@ -290,6 +291,12 @@ public class MenuState : MonoBehaviour
     /// </summary>
     private void ItemSliderSet()
     {
+        // 一覧は開くたびに作り直すので、カーソルとスライダーも先頭に戻す（前回の位置は一覧が減ると外を指す）
+        insWeponCurSpr.transform.position += new Vector3( 0, ( intCoursolWepon - WeponSlider.value ) * AREA_NEXT_STEP, 0 );
+        insArmorCurSpr.transform.position += new Vector3( 0, ( intCoursolArmor - ArmorSlider.value ) * AREA_NEXT_STEP, 0 );
+        intCoursolWepon = intCoursolArmor = 0;
+        WeponSlider.value = ArmorSlider.value = 0;
+
         // Everything not tagged as armour goes into the weapon list, including HP and SP items.
         // The list order follows insGetItems.
         for( int i = 0; i < Game.gSemeraInfo.insGetItems.Count; i++ )
@@ -391,6 +398,7 @@ public class MenuState : MonoBehaviour
             tempArmorText.transform.FindChild("ItemEquipMark").GetComponent<Text>().enabled = false;
 
             tempWeponAreaPos.y -= AREA_NEXT_STEP;
+            tempArmorAreaPos.y -= AREA_NEXT_STEP;
         }
     }
 

@@ -44,8 +44,9 @@ public class PlayerControl : MonoBehaviour
 	private bool isKurai;
 	private int intkuraiAnimeCnt;
 	private int intKuraiPtn;
+	private bool isHitEffectRarge;	// 大きい食らいエフェクトを出したか
 	private bool isGroundHitflg;
-	private GameObject insPlayerState = new GameObject();
+	private GameObject insPlayerState;
 	private Rigidbody insPlayerStateRigitBody;
 	private SpriteRenderer insPlayerStateRender;
 	private SpriteRenderer insPlayerCutInRender;
@@ -513,12 +514,14 @@ public class PlayerControl : MonoBehaviour
 			}
 
 		} else if (intKuraiPtn == 2 || intKuraiPtn == 3 || intKuraiPtn == 4) {
-			// The large hit effect spawns only on the first frame of the sequence.
-			if (intkuraiAnimeCnt == 0) {
+			// The large hit effect spawns once, on the first frame of the sequence, even when the
+			// animator takes a few frames to enter a fly state.
+			if (intkuraiAnimeCnt == 0 && !isHitEffectRarge) {
 				GameObject ef = Instantiate (insHitEffectRarge) as GameObject;
 				ef.transform.SetParent (insPlayerState.transform);
 				Vector3 vEfectPos = new Vector3 (0, -0.5f, 0);
 				ef.transform.localPosition = vEfectPos;
+				isHitEffectRarge = true;
 			}
 			if (ChkFryAnime ()) {
 				Vector3 vecShockResult = new Vector3(0f,0f,0f);
@@ -569,6 +572,7 @@ public class PlayerControl : MonoBehaviour
 				// The counter check stops the sequence from ending on the first frames, before the
 				// animator has entered a fly state.
 				if (intkuraiAnimeCnt != 0) {
+					isHitEffectRarge = false;
 					isGroundHitflg = false;
 					isKurai = false;
 					intkuraiAnimeCnt = 0;

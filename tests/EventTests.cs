@@ -92,6 +92,47 @@ public class EventTests {
         Assert.Equal("Ending_StaffRoll", Host.loadedLevel);
     }
 
+    // 同じ実行者で一行ずつ進める（スキップなら最初のフレームで X）。終わるまでのフレーム数
+    private static int RunToEnd(EventExcuter insEx, bool isSkip)
+    {
+        int intFrame = 0;
+        if (isSkip)
+        {
+            Host.Press(KeyCode.X);
+        }
+        while (insEx.EventExecute(true) && intFrame < 500)
+        {
+            Host.Step();
+            Host.Release(KeyCode.X);
+            intFrame++;
+        }
+        return intFrame;
+    }
+
+    [Fact]
+    public void EachMoveRowStartsItsOwnStepAndARerunCanBeSkippedAgain()
+    {
+        GameObject insHero = new GameObject("Hero");
+        insHero.AddComponent<Animator>();
+        insHero.AddComponent<SpriteRenderer>();
+        GameObject insBird = new GameObject("Bird");
+        insBird.AddComponent<SpriteRenderer>();
+        EventExcuter insEx = new EventExcuter(new EventReder("EvWalk").GetTypeCsvData);
+
+        // 25 フレームで止まった歩きの後も、次の 20 フレームは一歩目から（沈まず浮かず）
+        RunToEnd(insEx, false);
+        Assert.Equal(2f, insBird.transform.position.x, 4);
+        Assert.Equal(0f, insBird.transform.position.y);
+
+        // 戻して二度スキップしても、そのたびに終わる
+        for (int i = 0; i < 2; i++)
+        {
+            insEx.EventProgressReset();
+            Assert.InRange(RunToEnd(insEx, true), 1, 100);
+        }
+        Assert.Equal(6f, insBird.transform.position.x, 4);
+    }
+
     [Fact]
     public void FeadAndTheObjectCommandsActOnTheObjectsTheyName()
     {
@@ -112,6 +153,7 @@ public class EventTests {
         insPlayer.EventScriptCsvName = "EvObj";
         insPlayer.strNextSceneName = "Floor2";
         insPlayer.insSprites.AddRange(new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
+        insPlayer.insMukiSprites.AddRange(insPlayer.insSprites);
         insPlayer.CharBgmDatas.AddRange(new[] { new AudioClip(), new AudioClip() });
         insPlayer.CharSeDatas.Add(new AudioClip());
         insPlayer.lstEffPrepab.Add(Host.MakePrefab(new GameObject("Spark")));
@@ -124,7 +166,7 @@ public class EventTests {
         Host.Step(2);
         Assert.Equal(Color.clear, insFade.color);
 
-        Host.Step(16);
+        Host.Step(17);
         Assert.Equal(new Vector3(2, 2, 2), insBox.transform.localScale);
         Assert.Null(GameObject.Find("Gone"));
         Assert.True(insBoxSpr.enabled);
@@ -233,13 +275,13 @@ public class EventTests {
         insPlayer.EventScriptCsvName = "EvScene";
         insPlayer.intGameSwituchNo = 7;
         insPlayer.strNextSceneName = "Floor2";
-        insPlayer.insSprites.AddRange(new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
+        insPlayer.insMukiSprites.AddRange(new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
         EventEtcObj insBird = new GameObject("Bird").AddComponent<EventEtcObj>();
         EventEtcObj insStone = new GameObject("Stone").AddComponent<EventEtcObj>();
         insStone.isFry = false;
         Host.Step();
         Assert.Equal(new Vector3(3, 0.25f, 4), insEv.transform.position);
-        Assert.Same(insPlayer.insSprites[1], insSpr.sprite);
+        Assert.Same(insPlayer.insMukiSprites[1], insSpr.sprite);
         Assert.Equal(new Vector3(3, 6, 4), insBird.transform.position);
         Assert.Equal(new Vector3(3, 1, 4), insStone.transform.position);
         Assert.Equal("着", insMessage.text);

@@ -178,6 +178,23 @@ public class FloorTests {
         Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
         Assert.True(Game.gameSwitch[(int)Common.GAME_SWITCH.SW_COMPLETE_NOMAL_EVENT_3]);
 
+        // 済んだ階に戻ると、イベントなしでそのまま遊べる
+        Grid("FloorEmpty");
+        Host.Clear();
+        Stage();
+        insFloor2 = new GameObject("Floor2").AddComponent<Floor2Event>();
+        insFloor2.EventScriptCsvName = "FloorEvent";
+        insFloor2.MapChipCsvName = insFloor2.EnemyPosCsvName = "FloorEmpty";
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+        Host.Clear();
+        Stage();
+        insFloor3 = new GameObject("Floor3").AddComponent<Floor3Event>();
+        insFloor3.EventScriptCsvName = "FloorEvent";
+        insFloor3.MapChipCsvName = "FloorEmpty";
+        Host.Step();
+        Assert.Equal(Game.STATE.GAMESTART, Game.instance.state);
+
         Host.Clear();
         Stage();
         Floor1EventMorInit insMorInit = new GameObject("Floor1Mor").AddComponent<Floor1EventMorInit>();

@@ -143,6 +143,11 @@ public class MenuTests {
         Game.gSemeraInfo.intHp = 12;
         Game.gSemeraInfo.intSp = 4;
         Canvas insCanvas = insMenuCanvas.GetComponent<Canvas>();
+        // 防具の枠も武器の枠と同じ高さで一段ずつ下がる
+        Transform insWepons = insMenuCanvas.FindChild("WeponItemView/Viewport/Content");
+        Transform insArmors = insMenuCanvas.FindChild("ArmorView/Viewport/Content");
+        Assert.All(Enumerable.Range(0, 6), i => Assert.Equal(insWepons.FindChild("WeponTextArea(" + i + ")").position.y,
+            insArmors.FindChild("ArmorTextArea(" + i + ")").position.y));
 
         Key(KeyCode.C);
         Assert.Equal(Game.STATE.MENU_START, Game.instance.state);
@@ -189,6 +194,7 @@ public class MenuTests {
         {
             Common.AddGetItem(Game.ItemList[id]);
         }
+        float fCursolY = insMenu.transform.FindChild("Cursol2Wepon").localPosition.y;
         Open();
 
         Key(KeyCode.RightArrow);
@@ -233,6 +239,18 @@ public class MenuTests {
         Assert.Equal("鋼の鎧|16/ 16|8|E", Row("Armor", 2));
         Key(KeyCode.X);
         Assert.Equal(Game.STATE.MENU, Game.instance.state);
+
+        // 道具が減ってから開き直すと、武器のカーソルと一覧は先頭から
+        Key(KeyCode.X);
+        Host.Step(10);
+        Game.gSemeraInfo.insGetItems.RemoveRange(5, 5);
+        Open();
+        Key(KeyCode.LeftArrow);
+        Key(KeyCode.Z);
+        Host.Step();
+        Assert.Equal(Game.ItemList[0].strItemInfo, Txt("txtItemInfo").text);
+        Assert.Equal("素手|-/ -|0|", Row("Wepon", 0));
+        Assert.Equal(fCursolY, insMenu.transform.FindChild("Cursol2Wepon").localPosition.y, 4);
     }
 
     [Fact]

@@ -211,6 +211,11 @@ namespace UnityEngine {
 
    public class RectTransform : Component {
       public Rect rect = new Rect(0, 0, Screen.width, Screen.height);
+
+      // アンカーを広げない矩形では、大きさそのもの
+      public Vector2 sizeDelta{
+         set{ rect.width = value.x; rect.height = value.y; }
+      }
    }
 
    public class Light : Behaviour {
