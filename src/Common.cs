@@ -245,10 +245,10 @@ public class Common : MonoBehaviour {
    /// drop at or below it. Example: 20 exp, player Lv 5, intLv 2 gives 20 - 12 = 8.
    /// </summary>
    public static void GetExp(int intExp, int intLv){
-      int val = Game.gSemeraInfo.intLv;
+      int intPlayerLv = Game.gSemeraInfo.intLv;
       int exp = intExp;
-      if(val > intLv){
-         int difLv = val - intLv;
+      if(intPlayerLv > intLv){
+         int difLv = intPlayerLv - intLv;
          exp -= difLv * 4;
          if(exp <= 0){
             exp = 1;

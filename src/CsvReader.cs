@@ -7,14 +7,14 @@ public class CsvReader : MonoBehaviour {
    private List<List<string>> CSVDATA = new List<List<string>>();
 
    //読込
-   protected void ReadCSV(string str){
+   protected void ReadCSV(string strCsvFileName){
       try{
          // The path is relative to a Resources folder and takes no file extension.
-         TextAsset csv = Resources.Load("CsvData/" + str, typeof(TextAsset)) as TextAsset; //csvファイル
+         TextAsset csv = Resources.Load("CsvData/" + strCsvFileName, typeof(TextAsset)) as TextAsset; //csvファイル
          StringReader reader = new StringReader(csv.text);
          csvs(reader);
       }catch(System.NullReferenceException e){
-         Debug.Log(e + "CsvData/" + str + "の読み込みに失敗しました。(注：ファイル名に.csvは不要)");
+         Debug.Log(e + "CsvData/" + strCsvFileName + "の読み込みに失敗しました。(注：ファイル名に.csvは不要)");
       }
    }
 
@@ -26,8 +26,8 @@ public class CsvReader : MonoBehaviour {
       // never cleared, and intReadCnt counts them.
       while(reader.Peek() > -1 ){//csvの最後まで
          line = new List<string>();
-         string str = reader.ReadLine();
-         string[] kankaku = str.Split(',');
+         string strLine = reader.ReadLine();
+         string[] kankaku = strLine.Split(',');
          for(int i = 0; i < kankaku.Length; i++){
             line.Add(kankaku[i]);
          }

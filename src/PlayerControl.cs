@@ -96,7 +96,7 @@ public class PlayerControl : MonoBehaviour
 		insPlayerChar = new Character(Game.gSemeraInfo);
 
 		InitMukiSet(InitiraizeMuki);
-		insPlayerChar.ArmorState = 0;
+		insPlayerChar.ArmorState = (int)Common.ARMOR_STATE.NONE_BREAK;
 		isGroundHitflg = false;
 		insWakuSpr = GameObject.Find ("NowWepon").GetComponent<SpriteRenderer>();
 
@@ -198,16 +198,16 @@ public class PlayerControl : MonoBehaviour
 	{
 		switch(srtKey)
 		{
-			case 0:
+			case (int)Common.DIRECTION.FRONT:
 				m_Animator.Play ("Idle_Front");
 				break;
-			case 1:
+			case (int)Common.DIRECTION.BACK:
 				m_Animator.Play ("Idle_Back");
 				break;
-			case 2:
+			case (int)Common.DIRECTION.LEFT:
 				m_Animator.Play ("Idle_Left");
 				break;
-			case 3:
+			case (int)Common.DIRECTION.RIGHT:
 				m_Animator.Play ("Idle_Right");
 				break;
 			default:
@@ -256,22 +256,22 @@ public class PlayerControl : MonoBehaviour
 		// Keys are checked in a fixed priority: Down, then Up, Left, Right. A release of a
 		// lower-priority key is only seen when no higher-priority key is held.
 		if (Input.GetKey (KeyCode.DownArrow)) {
-			insPlayerChar.Direction = 0;
+			insPlayerChar.Direction = (int)Common.DIRECTION.FRONT;
 			m_Animator.Play ("Walk_Flont");
 		} else if (Input.GetKeyUp(KeyCode.DownArrow)) {
 			m_Animator.SetTrigger ("Stop");
 		} else if (Input.GetKey (KeyCode.UpArrow)) {
-			insPlayerChar.Direction = 1;
+			insPlayerChar.Direction = (int)Common.DIRECTION.BACK;
 			m_Animator.Play ("Walk_Back");
 		} else if (Input.GetKeyUp(KeyCode.UpArrow)) {
 			m_Animator.SetTrigger ("Stop");
 		} else if (Input.GetKey (KeyCode.LeftArrow)) {
-			insPlayerChar.Direction = 2;
+			insPlayerChar.Direction = (int)Common.DIRECTION.LEFT;
 			m_Animator.Play ("Walk_Left");
 		} else if (Input.GetKeyUp(KeyCode.LeftArrow)) {
 			m_Animator.SetTrigger ("Stop");
 		} else if (Input.GetKey (KeyCode.RightArrow)) {
-			insPlayerChar.Direction = 3;
+			insPlayerChar.Direction = (int)Common.DIRECTION.RIGHT;
 			m_Animator.Play ("Walk_Right");
 		} else if (Input.GetKeyUp(KeyCode.RightArrow)) {
 			m_Animator.SetTrigger ("Stop");
@@ -289,22 +289,22 @@ public class PlayerControl : MonoBehaviour
 			if (!UseItem ()) {
 				Vector3 atkPoint = insPlayerAttackArea1.transform.position;
 				switch (insPlayerChar.Direction) {
-				case 0:
+				case (int)Common.DIRECTION.FRONT:
 					atkPoint.x = this.transform.position.x;
 					atkPoint.y = this.transform.position.y;
 					atkPoint.z = this.transform.position.z - 0.2f;
 					break;
-				case 1:
+				case (int)Common.DIRECTION.BACK:
 					atkPoint.x = this.transform.position.x;
 					atkPoint.y = this.transform.position.y;
 					atkPoint.z = this.transform.position.z + 0.2f;
 					break;
-				case 2:
+				case (int)Common.DIRECTION.LEFT:
 					atkPoint.x = this.transform.position.x - 0.2f;
 					atkPoint.y = this.transform.position.y;
 					atkPoint.z = this.transform.position.z;
 					break;
-				case 3:
+				case (int)Common.DIRECTION.RIGHT:
 					atkPoint.x = this.transform.position.x + 0.2f;
 					atkPoint.y = this.transform.position.y;
 					atkPoint.z = this.transform.position.z;
@@ -348,10 +348,10 @@ public class PlayerControl : MonoBehaviour
 	/// <returns><c>true</c>, if attack anime was chked, <c>false</c> otherwise.</returns>
 	private bool ChkAttackAnime()
 	{
-		if (m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Right_Attack") ||
-			m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Left_Attack") ||
-			m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Front_Attack") ||
-			m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Back_Attack")) {
+		if (m_Animator.GetCurrentAnimatorStateInfo(Common.ANIME_BASE_LAYER).IsName("Right_Attack") ||
+			m_Animator.GetCurrentAnimatorStateInfo(Common.ANIME_BASE_LAYER).IsName("Left_Attack") ||
+			m_Animator.GetCurrentAnimatorStateInfo(Common.ANIME_BASE_LAYER).IsName("Front_Attack") ||
+			m_Animator.GetCurrentAnimatorStateInfo(Common.ANIME_BASE_LAYER).IsName("Back_Attack")) {
 			return true;
 		}
 
@@ -379,9 +379,9 @@ public class PlayerControl : MonoBehaviour
 	/// 地面の判定を取る
 	/// </summary>
 	/// <param name="vec3CharacterPot">現在のキャラクタの位置.</param>
-	/// <param name="vec3GroundChkAreaSize">判定を取る座標.</param>
+	/// <param name="vec3GroundChkOffset">判定を取る座標.</param>
 	/// <param name="fRadius">判定取るときの半径.</param>
-	private bool GroundChk(Vector3 vec3CharacterPot ,Vector3 vec3GroundChkAreaSize ,float fRadius)
+	private bool GroundChk(Vector3 vec3CharacterPot ,Vector3 vec3GroundChkOffset ,float fRadius)
 	{
 		// Leaving the ground also clears a pending Attack trigger, so an attack pressed in the air
 		// does not fire on landing.
@@ -391,7 +391,7 @@ public class PlayerControl : MonoBehaviour
 		Vector3 chkAreaPoint = new Vector3(vec3CharacterPot.x ,vec3CharacterPot.y,vec3CharacterPot.z);
 
 		//地面の座標を格納する
-		isGroundCntact = Physics.CheckSphere (chkAreaPoint + vec3GroundChkAreaSize, fRadius, whatIsGround);
+		isGroundCntact = Physics.CheckSphere (chkAreaPoint + vec3GroundChkOffset, fRadius, whatIsGround);
 
 
 		//地面から離れていたら
@@ -418,7 +418,7 @@ public class PlayerControl : MonoBehaviour
 			// Defence is base intDef plus the armor's intAddDef.
 			insPlayerChar.DamejiPoint (typResInfo.intDamejiPoint ,Game.gSemeraInfo.intDef + Game.gSemeraInfo.insEquipArmor.intAddDef);
 			//hp0に応じて食らい状態に移行する
-			GameObject insEffect = Instantiate (insHitEffectSmall) as GameObject;
+			GameObject insEffect = Instantiate (insHitEffectSmall);
 			insEffect.transform.SetParent (this.transform);
 			insEffect.transform.position = this.transform.position;
 
@@ -439,18 +439,18 @@ public class PlayerControl : MonoBehaviour
 				insBgmAudio.Stop ();
 			} else if(blnArmorBreake){
 				insSeAudio.PlayOneShot (CharSeDatas [0]);
-				m_RigitBody.AddForce (0, 7f, 0, ForceMode.VelocityChange);
+				m_RigitBody.AddForce (0, BREAK_FRY, 0, ForceMode.VelocityChange);
 				m_Animator.SetTrigger ("AirDameji");
-				intKuraiPtn = 3;
+				intKuraiPtn = (int)Common.KNOCKDOWN_PTN.BREAK;
 
 			}
 
 			else if (insPlayerChar.GroundFlg) {
 				m_Animator.SetTrigger ("Dameji");
-				intKuraiPtn = 1;
+				intKuraiPtn = (int)Common.KNOCKDOWN_PTN.NORMAL;
 			} else {
 				m_Animator.SetTrigger ("AirDameji");
-				intKuraiPtn = 2;
+				intKuraiPtn = (int)Common.KNOCKDOWN_PTN.AIR;
 			}
 		}
 	}
@@ -472,14 +472,13 @@ public class PlayerControl : MonoBehaviour
 		// Pattern 1 lasts 10 frames, counted in frames rather than time. Each frame the state
 		// sprite shakes and a force of 7000 pushes opposite the facing: facing 0 (attacks toward
 		// -z) is pushed toward +z.
-		if (intKuraiPtn == 1) {
+		if (intKuraiPtn == (int)Common.KNOCKDOWN_PTN.NORMAL) {
 			if (intkuraiAnimeCnt == 0) {
-				GameObject ef = Instantiate (insHitEffectRarge) as GameObject;
-				ef.transform.SetParent (insPlayerState.transform);
-				Vector3 vEfectPos = new Vector3 (0, 1f, 0);
-				ef.transform.localPosition = vEfectPos;
+				GameObject insEffect = Instantiate (insHitEffectRarge);
+				insEffect.transform.SetParent (insPlayerState.transform);
+				insEffect.transform.localPosition = new Vector3 (0, 1f, 0);
 			}
-			if (10 > intkuraiAnimeCnt) {
+			if (Common.KNOCK_BACK_TIME > intkuraiAnimeCnt) {
 
 				Vector3 vecDir = new Vector3 ();
 
@@ -487,17 +486,17 @@ public class PlayerControl : MonoBehaviour
 				VibretionExc (insPlayerState);
 
 				switch (insPlayerChar.Direction) {
-				case 0:
-					vecDir.z = 7000f;
+				case (int)Common.DIRECTION.FRONT:
+					vecDir.z = Common.KNOCK_BACK_POWER;
 					break;
-				case 1:
-					vecDir.z = -7000f;
+				case (int)Common.DIRECTION.BACK:
+					vecDir.z = -Common.KNOCK_BACK_POWER;
 					break;
-				case 2:
-					vecDir.x = 7000f;
+				case (int)Common.DIRECTION.LEFT:
+					vecDir.x = Common.KNOCK_BACK_POWER;
 					break;
-				case 3:
-					vecDir.x = -7000f;
+				case (int)Common.DIRECTION.RIGHT:
+					vecDir.x = -Common.KNOCK_BACK_POWER;
 					break;
 				default:
 					break;
@@ -510,17 +509,16 @@ public class PlayerControl : MonoBehaviour
 				intkuraiAnimeCnt = 0;
 				insPlayerState.transform.localPosition = insDefaultStatePos;
 				//使い終わったら0にする
-				intKuraiPtn = 0;
+				intKuraiPtn = (int)Common.KNOCKDOWN_PTN.NONE;
 			}
 
-		} else if (intKuraiPtn == 2 || intKuraiPtn == 3 || intKuraiPtn == 4) {
+		} else if (intKuraiPtn == (int)Common.KNOCKDOWN_PTN.AIR || intKuraiPtn == (int)Common.KNOCKDOWN_PTN.BREAK || intKuraiPtn == (int)Common.KNOCKDOWN_PTN.BREAK_END) {
 			// The large hit effect spawns once, on the first frame of the sequence, even when the
 			// animator takes a few frames to enter a fly state.
 			if (intkuraiAnimeCnt == 0 && !isHitEffectRarge) {
-				GameObject ef = Instantiate (insHitEffectRarge) as GameObject;
-				ef.transform.SetParent (insPlayerState.transform);
-				Vector3 vEfectPos = new Vector3 (0, -0.5f, 0);
-				ef.transform.localPosition = vEfectPos;
+				GameObject insEffect = Instantiate (insHitEffectRarge);
+				insEffect.transform.SetParent (insPlayerState.transform);
+				insEffect.transform.localPosition = new Vector3 (0, -0.5f, 0);
 				isHitEffectRarge = true;
 			}
 			if (ChkFryAnime ()) {
@@ -537,22 +535,22 @@ public class PlayerControl : MonoBehaviour
 				// (isGroundHitflg), it sinks 0.1 units per second instead.
 				Vector3 vecFixedPos = this.transform.position;
 				switch (insPlayerChar.Direction) {
-				case 0:
+				case (int)Common.DIRECTION.FRONT:
 					if (!isGroundHitflg) {
 						vecFixedPos.z += 0.2f * Time.deltaTime;
 					}
 					break;
-				case 1:
+				case (int)Common.DIRECTION.BACK:
 					if (!isGroundHitflg) {
 						vecFixedPos.z -= 0.2f * Time.deltaTime;
 					}
 					break;
-				case 2:
+				case (int)Common.DIRECTION.LEFT:
 					if (!isGroundHitflg) {
 						vecFixedPos.x += 0.2f * Time.deltaTime;
 					}
 					break;
-				case 3:
+				case (int)Common.DIRECTION.RIGHT:
 					if (!isGroundHitflg) {
 						vecFixedPos.x -= 0.2f * Time.deltaTime;
 					}
@@ -576,7 +574,7 @@ public class PlayerControl : MonoBehaviour
 					isGroundHitflg = false;
 					isKurai = false;
 					intkuraiAnimeCnt = 0;
-					intKuraiPtn = 0;
+					intKuraiPtn = (int)Common.KNOCKDOWN_PTN.NONE;
 				}
 			}
 		}
@@ -604,7 +602,7 @@ public class PlayerControl : MonoBehaviour
 
 		for (int cnt = 0; cnt < lstFryAnimetorStateNames.Count; cnt++) {
 
-			if (m_Animator.GetCurrentAnimatorStateInfo (0).IsName (lstFryAnimetorStateNames [cnt])) {
+			if (m_Animator.GetCurrentAnimatorStateInfo (Common.ANIME_BASE_LAYER).IsName (lstFryAnimetorStateNames [cnt])) {
 				blnChkResult = true;
 				break;
 			}						
@@ -675,7 +673,7 @@ public class PlayerControl : MonoBehaviour
 
 		// ArmorState 0 is intact, 1 is at or below half durability, 2 is broken. Broken armor
 		// takes no further wear.
-		if (Game.gSemeraInfo.ArmorState != 2) {
+		if (Game.gSemeraInfo.ArmorState != (int)Common.ARMOR_STATE.BREAK) {
 			Common.typeItemParams insArmorParam = Game.gSemeraInfo.insEquipArmor;
 
 
@@ -695,12 +693,12 @@ public class PlayerControl : MonoBehaviour
 				if (insPlayerChar.ArmorEquip.intNowAp >= 1) {
 
 
-					insPlayerChar.ArmorState = 1;
+					insPlayerChar.ArmorState = (int)Common.ARMOR_STATE.HARF_BREAK;
 					Game.gSemeraInfo.ArmorState = insPlayerChar.ArmorState;
 				}
 			}
 			if (insPlayerChar.ArmorEquip.intNowAp == 0) {
-				insPlayerChar.ArmorState = 2;
+				insPlayerChar.ArmorState = (int)Common.ARMOR_STATE.BREAK;
 				Game.gSemeraInfo.ArmorState = insPlayerChar.ArmorState;
 				blnArmorBreake = true;
 				int Delindex = Game.gSemeraInfo.insEquipArmor.intGetIndex;
@@ -723,7 +721,7 @@ public class PlayerControl : MonoBehaviour
 	private void ArmorBreakAnime()
 	{
 		Vector3 pos = insBreakCutIn.transform.localPosition;
-		if (intKuraiPtn == 3) {
+		if (intKuraiPtn == (int)Common.KNOCKDOWN_PTN.BREAK) {
 			if (intBreakAnimeCnt != BREAK_ANIME_CNT) {
 				if (intBreakAnimeCnt < BREAK_ANIME_CNT && intBreakAnimeCnt >= 25) {
 					if (pos.x >= -14) {
@@ -739,7 +737,7 @@ public class PlayerControl : MonoBehaviour
 			}else {
 				intBreakAnimeCnt = 0;
 				pos.x = BREAK_CUT_IN_XPOS_INIT;
-				intKuraiPtn = 4;
+				intKuraiPtn = (int)Common.KNOCKDOWN_PTN.BREAK_END;
 			}
 		}
 		insBreakCutIn.transform.localPosition = pos;
@@ -778,12 +776,12 @@ public class PlayerControl : MonoBehaviour
 			// renumbered to its new position.
 			Game.gSemeraInfo.insGetItems.RemoveAt (insItem.intGetIndex);
 			//道具の立ち位置の先詰をしなければならない
-			Common.typeItemParams TmpItem = new Common.typeItemParams ();
+			Common.typeItemParams insRenumItem = new Common.typeItemParams ();
 			for (int cnt = 0; cnt < Game.gSemeraInfo.insGetItems.Count; cnt++) {
-				TmpItem = Game.gSemeraInfo.insGetItems [cnt];
-				TmpItem.intGetIndex = cnt;
-				Game.gSemeraInfo.insGetItems [cnt] = TmpItem;
-				Debug.Log ("アイテム名:再度割りふられた番号>" + TmpItem.strName + ":" + TmpItem.intGetIndex);
+				insRenumItem = Game.gSemeraInfo.insGetItems [cnt];
+				insRenumItem.intGetIndex = cnt;
+				Game.gSemeraInfo.insGetItems [cnt] = insRenumItem;
+				Debug.Log ("アイテム名:再度割りふられた番号>" + insRenumItem.strName + ":" + insRenumItem.intGetIndex);
 			}
 			//装備中の道具の番号も先詰めする
 			if (Game.gSemeraInfo.insEquipWepon.intGetIndex > insItem.intGetIndex) {
@@ -809,7 +807,7 @@ public class PlayerControl : MonoBehaviour
 	//キャラクターの座標にエフェクトオブジェクトを作る
 	public void LvUpEffect()
 	{
-		GameObject insEffect = Instantiate (insLvUpEffect) as GameObject;
+		GameObject insEffect = Instantiate (insLvUpEffect);
 		insEffect.transform.position = this.transform.position;
 	}
 
@@ -834,8 +832,8 @@ public class PlayerControl : MonoBehaviour
 		// intAirWay 0 is a close shock wave, and bare hands (intId 0) get none. intAirWay 1 is a
 		// single shot and 2 is a three-way shot. All three methods run on each attack, and the
 		// attribute picks which one acts.
-		if (Game.gSemeraInfo.insEquipWepon.intAirWay == 0 && Game.gSemeraInfo.insEquipWepon.intId != 0) {
-			GameObject insAtkEffect = Instantiate (insShockAttackPlepab) as GameObject;
+		if (Game.gSemeraInfo.insEquipWepon.intAirWay == 0 && Game.gSemeraInfo.insEquipWepon.intId != Common.WEPON_NONE_ID) {
+			GameObject insAtkEffect = Instantiate (insShockAttackPlepab);
 			PlayerAttackShock insShockAtk = insAtkEffect.GetComponent<PlayerAttackShock> ();
 			insShockAtk.intDamejiPoint = Game.gSemeraInfo.intAtt + Game.gSemeraInfo.insEquipWepon.intAddAtt;
 			insAtkEffect.transform.rotation = Quaternion.Euler (0f, 0f, 0f);
@@ -846,25 +844,25 @@ public class PlayerControl : MonoBehaviour
 			// Reads the direction copied into Game.gSemeraInfo by SyncSetPlayerInfo on the
 			// previous frame. The wave starts 0.5 on the side opposite its travel.
 			switch (Game.gSemeraInfo.srtCharcterDirection) {
-			case 0:
+			case (int)Common.DIRECTION.FRONT:
 				vDirection.y = 180f;
 				insShockAtk.fMoveSpeedZ = -2f;
 				insShockAtk.fMoveSpeedX = 0;
 				vPosition.z += 0.5f;
 				break;
-			case 1:
+			case (int)Common.DIRECTION.BACK:
 				vDirection.y = 0f;
 				insShockAtk.fMoveSpeedZ = 2f;
 				insShockAtk.fMoveSpeedX = 0;
 				vPosition.z -= 0.5f;
 				break;
-			case 2:
+			case (int)Common.DIRECTION.LEFT:
 				vDirection.y = 270f;
 				insShockAtk.fMoveSpeedX = -2f;
 				insShockAtk.fMoveSpeedZ = 0;
 				vPosition.x += 0.5f;
 				break;
-			case 3:
+			case (int)Common.DIRECTION.RIGHT:
 				insShockAtk.fMoveSpeedX = 2f;
 				insShockAtk.fMoveSpeedZ = 0;
 				vPosition.x -= 0.5f;
@@ -886,7 +884,7 @@ public class PlayerControl : MonoBehaviour
 		if (Game.gSemeraInfo.insEquipWepon.intAirWay == 1 && Game.gSemeraInfo.intSp >= Game.gSemeraInfo.insEquipWepon.intSpUsePoint) {
 
 			Game.gSemeraInfo.intSp -= Game.gSemeraInfo.insEquipWepon.intSpUsePoint;
-			GameObject insTOBIDOUG = Instantiate (insTobidougPlepab) as GameObject;
+			GameObject insTOBIDOUG = Instantiate (insTobidougPlepab);
 			PlayerTamaMove tamaMove = insTOBIDOUG.GetComponent<PlayerTamaMove> ();
 			tamaMove.intEnemyDamejipoint = Game.gSemeraInfo.intAtt + Game.gSemeraInfo.insEquipWepon.intAddAtt;
 
@@ -896,25 +894,25 @@ public class PlayerControl : MonoBehaviour
 			Vector3 vDirection = insTOBIDOUG.transform.eulerAngles;
 			Vector3 vPosition = insTOBIDOUG.transform.position;
 			switch (Game.gSemeraInfo.srtCharcterDirection) {
-			case 0:
+			case (int)Common.DIRECTION.FRONT:
 				vDirection.y = 180f;
 				tamaMove.fMoveSpeedZ = -10f;
 				tamaMove.fMoveSpeedX = 0;
 				vPosition.z += 1f;
 				break;
-			case 1:
+			case (int)Common.DIRECTION.BACK:
 				vDirection.y = 0f;
 				tamaMove.fMoveSpeedZ = 10f;
 				tamaMove.fMoveSpeedX = 0;
 				vPosition.z -= 1f;
 				break;
-			case 2:
+			case (int)Common.DIRECTION.LEFT:
 				vDirection.y = 270f;
 				tamaMove.fMoveSpeedX = -10f;
 				tamaMove.fMoveSpeedZ = 0;
 				vPosition.x += 1f;
 				break;
-			case 3:
+			case (int)Common.DIRECTION.RIGHT:
 				tamaMove.fMoveSpeedX = 10f;
 				tamaMove.fMoveSpeedZ = 0;
 				vPosition.x -= 1f;
@@ -935,11 +933,11 @@ public class PlayerControl : MonoBehaviour
 			// A three-way volley costs intSpUsePoint once, not once per shot.
 			Game.gSemeraInfo.intSp -=  Game.gSemeraInfo.insEquipWepon.intSpUsePoint;
 
-			GameObject insTOBIDOUG = Instantiate (insTobidougPlepab) as GameObject;
+			GameObject insTOBIDOUG = Instantiate (insTobidougPlepab);
 			PlayerTamaMove tamaMove = insTOBIDOUG.GetComponent<PlayerTamaMove> ();
-			GameObject insTOBIDOUG1 = Instantiate (insTobidougPlepab) as GameObject;
+			GameObject insTOBIDOUG1 = Instantiate (insTobidougPlepab);
 			PlayerTamaMove tamaMove1 = insTOBIDOUG1.GetComponent<PlayerTamaMove> ();
-			GameObject insTOBIDOUG2 = Instantiate (insTobidougPlepab) as GameObject;
+			GameObject insTOBIDOUG2 = Instantiate (insTobidougPlepab);
 			PlayerTamaMove tamaMove2 = insTOBIDOUG2.GetComponent<PlayerTamaMove> ();
 
 			tamaMove.intEnemyDamejipoint = Game.gSemeraInfo.intAtt + Game.gSemeraInfo.insEquipWepon.intAddAtt;
@@ -957,7 +955,7 @@ public class PlayerControl : MonoBehaviour
 			Vector3 vPosition1 = insTOBIDOUG1.transform.position;
 			Vector3 vPosition2 = insTOBIDOUG2.transform.position;
 			switch (Game.gSemeraInfo.srtCharcterDirection) {
-			case 0:
+			case (int)Common.DIRECTION.FRONT:
 				vDirection.y = 180f;
 				tamaMove.fMoveSpeedZ = -10f;
 				tamaMove.fMoveSpeedX = 0;
@@ -973,7 +971,7 @@ public class PlayerControl : MonoBehaviour
 				tamaMove2.fMoveSpeedX = -2.25f;
 				vPosition2.z += 1f;
 				break;
-			case 1:
+			case (int)Common.DIRECTION.BACK:
 				vDirection.y = 0f;
 				tamaMove.fMoveSpeedZ = 10f;
 				tamaMove.fMoveSpeedX = 0;
@@ -987,7 +985,7 @@ public class PlayerControl : MonoBehaviour
 				tamaMove2.fMoveSpeedX = -2.25f;
 				vPosition2.z -= 1f;
 				break;
-			case 2:
+			case (int)Common.DIRECTION.LEFT:
 				vDirection.y = 270f;
 				tamaMove.fMoveSpeedX = -10f;
 				tamaMove.fMoveSpeedZ = 0;
@@ -1001,7 +999,7 @@ public class PlayerControl : MonoBehaviour
 				tamaMove2.fMoveSpeedZ = 2.25f;
 				vPosition2.x += 1f;
 				break;
-			case 3:
+			case (int)Common.DIRECTION.RIGHT:
 				vDirection.y = 90f;
 				tamaMove.fMoveSpeedX = 10f;
 				tamaMove.fMoveSpeedZ = 0;
@@ -1044,12 +1042,12 @@ public class PlayerControl : MonoBehaviour
 				insPlayerChar.Hp = Game.gSemeraInfo.intHp;
 				insPlayerChar.Hp += Game.gSemeraInfo.insEquipWepon.intEtcAdd;
 				Game.gSemeraInfo.intHp = insPlayerChar.Hp;
-				insUseitem = insUseitem = Instantiate (lstItemUseEffect [0]) as GameObject;
+				insUseitem = Instantiate (lstItemUseEffect [0]);
 			} else {
 				insPlayerChar.Sp = Game.gSemeraInfo.intSp;
 				insPlayerChar.Sp += Game.gSemeraInfo.insEquipWepon.intEtcAdd;
 				Game.gSemeraInfo.intSp = insPlayerChar.Sp;
-				insUseitem = insUseitem = Instantiate (lstItemUseEffect [1]) as GameObject;
+				insUseitem = Instantiate (lstItemUseEffect [1]);
 			}
 			insUseitem.transform.SetParent (this.transform);
 			insUseitem.transform.localPosition = Vector3.zero;

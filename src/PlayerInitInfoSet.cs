@@ -19,27 +19,27 @@ public class PlayerInitInfoSet : MonoBehaviour {
 
         // Builds the starting stats from the Inspector values; current HP and SP start equal to
         // their maxima.
-        Common.typeCharacterParams ins = new Common.typeCharacterParams();
-        ins.strName = strCharMame;
-        ins.intMHp = ins.intHp = intDefaultHp;
-        ins.intMSp = ins.intSp = intDefaultSp;
-        ins.intAtt = intDefaultAttack;
-        ins.intDef = intDefaultDeffence;
-        ins.intLv = intDefaultLv;
-        ins.intExp = intDefaultExp;
-        ins.insEquipWepon = new Common.typeItemParams();
-        ins.insEquipArmor = new Common.typeItemParams();
+        Common.typeCharacterParams insInitChar = new Common.typeCharacterParams();
+        insInitChar.strName = strCharMame;
+        insInitChar.intMHp = insInitChar.intHp = intDefaultHp;
+        insInitChar.intMSp = insInitChar.intSp = intDefaultSp;
+        insInitChar.intAtt = intDefaultAttack;
+        insInitChar.intDef = intDefaultDeffence;
+        insInitChar.intLv = intDefaultLv;
+        insInitChar.intExp = intDefaultExp;
+        insInitChar.insEquipWepon = new Common.typeItemParams();
+        insInitChar.insEquipArmor = new Common.typeItemParams();
 
         //シベラの設定値をセットさせる
         Game.gSemeraInfo = new Common.typeCharacterParams();
         // The new instance made on the line above is replaced at once, so Game.gSemeraInfo ends up
         // holding this local object.
-        Game.gSemeraInfo = ins;
+        Game.gSemeraInfo = insInitChar;
 
         // The owned-item list must exist before the AddGetItem calls below, which fill it.
         Game.gSemeraInfo.insGetItems = new System.Collections.Generic.List<Common.typeItemParams>();
 
-        Game.intPlyerEquipIconNo = 0;
+        Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_NORMAL;
 
         //ゲームスタートのイベントフラグを遡りし
         for (int i = 0; i < Game.gameSwitch.Length; i++)
@@ -49,10 +49,10 @@ public class PlayerInitInfoSet : MonoBehaviour {
         }
 
         //初期取得アイテムセット
-        Common.AddGetItem(Game.ItemList[0]);//初期装備：鉄の剣
+        Common.AddGetItem(Game.ItemList[Common.WEPON_NONE_ID]);//初期装備：鉄の剣
         // Entries of Game.ItemList are picked by index, so InitGames must have loaded at least ten
         // rows before this runs.
-        Common.AddGetItem(Game.ItemList[1]);//初期装備：鉄の鎧
+        Common.AddGetItem(Game.ItemList[Common.ARMOR_NONE_ID]);//初期装備：鉄の鎧
         Common.AddGetItem(Game.ItemList[3]);//アイテム：薬草
         Common.AddGetItem(Game.ItemList[9]);//アイテム：お守り
         Common.AddGetItem(Game.ItemList[4]);//アイテム：メッセージビン
@@ -66,7 +66,7 @@ public class PlayerInitInfoSet : MonoBehaviour {
         Debug.Log("初期装備&初期アイテム取得");
 
         //初期ステータス画面のプレイヤー表示装備切り替え
-        Game.intPlyerEquipIconNo = 3 ;
+        Game.intPlyerEquipIconNo = (int)Common.WEPON_ICON.WEPON_AIRWAY;
 
 	}
 	
