@@ -119,18 +119,18 @@ public class Enemy : MonoBehaviour
     void SetInitInfo()
     {
         // Current HP and SP start equal to their maxima, so a new enemy begins at full health.
-        Common.typeCharacterParams test;
-        test = new Common.typeCharacterParams();
-        test.intHp = test.intMHp = intEnemyMaxHp;
-        test.intSp = test.intMSp = intEnemyMaxSp;
-        test.intAtt = intEnemyAtt;
-        test.intDef = intEnemyDef;
-        test.intLv = intEnemyLv;
-        test.intExp = intEnemyExp;
+        Common.typeCharacterParams typeEnemyChar;
+        typeEnemyChar = new Common.typeCharacterParams();
+        typeEnemyChar.intHp = typeEnemyChar.intMHp = intEnemyMaxHp;
+        typeEnemyChar.intSp = typeEnemyChar.intMSp = intEnemyMaxSp;
+        typeEnemyChar.intAtt = intEnemyAtt;
+        typeEnemyChar.intDef = intEnemyDef;
+        typeEnemyChar.intLv = intEnemyLv;
+        typeEnemyChar.intExp = intEnemyExp;
 
         //防御力減少の人用に防御力2段階にしているよ
-        test.ArmorState = 2;
-        insEnemyChar = new Character(test);
+        typeEnemyChar.ArmorState = (int)Common.ARMOR_STATE.BREAK;
+        insEnemyChar = new Character(typeEnemyChar);
     }
 
     /// <summary>
@@ -141,16 +141,16 @@ public class Enemy : MonoBehaviour
     {
         switch (intKey)
         {
-            case 0:
+            case (short)Common.DIRECTION.FRONT:
                 m_Animator.Play("Idle_Front");
                 break;
-            case 1:
+            case (short)Common.DIRECTION.BACK:
                 m_Animator.Play("Idle_Back");
                 break;
-            case 2:
+            case (short)Common.DIRECTION.LEFT:
                 m_Animator.Play("Idle_Left");
                 break;
-            case 3:
+            case (short)Common.DIRECTION.RIGHT:
                 m_Animator.Play("Idle_Right");
                 break;
             default:
@@ -223,26 +223,26 @@ public class Enemy : MonoBehaviour
             insBoxCollider.enabled = false;//記号フィールドからの戦闘判定を消すよ
             insCapsuleCollider.enabled = false;   //軌道タックルの戦闘判定を消すよ
 
-            Color def = insEnemySpriteRender.color;
+            Color insColor = insEnemySpriteRender.color;
 
             //冷静になって考えてみると重力切ったらそら浮きますわな。
 
             m_RigitBody.isKinematic = true;    //グーたらしてみるーーー
             if (intDamejiAnimeCnt <= 6)
             {
-                def.a = 0.7529412f;
+                insColor.a = 0.7529412f;
             }
             else if (intDamejiAnimeCnt <= 12)
             {
-                def.a = 0.5019608f;
+                insColor.a = 0.5019608f;
             }
             else if (intDamejiAnimeCnt <= 18)
             {
-                def.a = 0.2509804f;
+                insColor.a = 0.2509804f;
             }
             else if (intDamejiAnimeCnt <= 24)
             {
-                def.a = 0.0f;
+                insColor.a = 0.0f;
             }
 
             if (intDamejiAnimeCnt == 32)
@@ -253,7 +253,7 @@ public class Enemy : MonoBehaviour
                 intRevivalCnt = intRivaivalTime;
             }
 
-            insEnemySpriteRender.color = def;
+            insEnemySpriteRender.color = insColor;
             intDamejiAnimeCnt++;
         }
     }
@@ -264,7 +264,7 @@ public class Enemy : MonoBehaviour
     {
         if (intEnemyState == 6)
         {
-            Color save = insEnemySpriteRender.color;
+            Color insColor = insEnemySpriteRender.color;
 
             // A value of 0 respawns on the first frame of the wait.
             if(intRevivalCnt != 0)
@@ -292,8 +292,8 @@ public class Enemy : MonoBehaviour
 
                 m_RigitBody.useGravity = true;
                 transform.position = vec3BackInitPos;
-                save.a = 1.0f;
-                insEnemySpriteRender.color = save;
+                insColor.a = 1.0f;
+                insEnemySpriteRender.color = insColor;
 
                 Debug.Log("再生！");
             }
@@ -332,18 +332,18 @@ public class Enemy : MonoBehaviour
         // toward +x.
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
-            case 0://DOWN
+            case (int)Common.DIRECTION.FRONT://DOWN
                 vec3knockbackpower.z = -KnockBackPower;
                 break;
 
-            case 1:
+            case (int)Common.DIRECTION.BACK:
                 vec3knockbackpower.z = KnockBackPower;
                 break;
-            case 2:
+            case (int)Common.DIRECTION.LEFT:
                 vec3knockbackpower.x = -KnockBackPower;
                 break;
 
-            case 3:
+            case (int)Common.DIRECTION.RIGHT:
                 vec3knockbackpower.x = KnockBackPower;
                 break;
 
@@ -408,64 +408,63 @@ public class Enemy : MonoBehaviour
             switch (intAIPattern)
             {
                 /*------移動系の制御-------*/
-                case 1:
+                case (int)Common.AI_SIJI_MUKI.LEFT_DOWN:
                     // Each step moves moveSpead units per second; diagonals move that amount on
                     // both axes, so about 1.41 times faster.
                     vec3TransInfo.x -= moveSpead * Time.deltaTime;
                     vec3TransInfo.z -= moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Front");
-                    insEnemyChar.Direction = 0;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.FRONT;
                     break;
 
-                case 2:
+                case (int)Common.AI_SIJI_MUKI.DOWN:
                     vec3TransInfo.z -= moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Front");
-                    insEnemyChar.Direction = 0;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.FRONT;
                     break;
 
-                case 3:
+                case (int)Common.AI_SIJI_MUKI.RIGHT_DOWN:
                     vec3TransInfo.x += moveSpead * Time.deltaTime;
                     vec3TransInfo.z -= moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Front");
-                    insEnemyChar.Direction = 0;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.FRONT;
                     break;
 
-                case 4:
+                case (int)Common.AI_SIJI_MUKI.LEFT:
                     vec3TransInfo.x -= moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Left");
-                    insEnemyChar.Direction = 2;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.LEFT;
                     break;
 
-                case 5:
+                case (int)Common.AI_SIJI_MUKI.NUTORAL:
                     // A float range cast to short gives 0 to 3 for InitMukiSet.
-                    short ranInfo = (short)Random.Range(0.0f, 4.0f);
-                    InitMukiSet(ranInfo);
+                    InitMukiSet((short)Random.Range(0.0f, 4.0f));
                     break;
 
-                case 6:
+                case (int)Common.AI_SIJI_MUKI.RIGHT:
                     vec3TransInfo.x += moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Right");
-                    insEnemyChar.Direction = 3;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.RIGHT;
                     break;
 
-                case 7:
+                case (int)Common.AI_SIJI_MUKI.LEFT_UP:
                     vec3TransInfo.x -= moveSpead * Time.deltaTime;
                     vec3TransInfo.z += moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Back");
-                    insEnemyChar.Direction = 1;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.BACK;
                     break;
 
-                case 8:
+                case (int)Common.AI_SIJI_MUKI.UP:
                     vec3TransInfo.z += moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Back");
-                    insEnemyChar.Direction = 1;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.BACK;
                     break;
 
-                case 9:
+                case (int)Common.AI_SIJI_MUKI.RIGHT_UP:
                     vec3TransInfo.x += moveSpead * Time.deltaTime;
                     vec3TransInfo.z += moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Back");
-                    insEnemyChar.Direction = 1;
+                    insEnemyChar.Direction = (int)Common.DIRECTION.BACK;
                     break;
 
                 default:
@@ -476,7 +475,7 @@ public class Enemy : MonoBehaviour
             }
 
             /*---------落ちて現れる敵の特正システム？（プレイヤーに向かって落ちてくる敵）---------*/
-            if (intAIMovePatern == 12 && !m_RigitBody.useGravity)
+            if (intAIMovePatern == (int)Common.AI_PATERN.FALL_HOMING_MOVE && !m_RigitBody.useGravity)
             {
                 if (intStraitCnt > STRAIGHT_CNT)
                 {
@@ -545,7 +544,7 @@ public class Enemy : MonoBehaviour
             switch (insEnemyChar.Direction)
             {
                 //Front
-                case 1:
+                case (int)Common.DIRECTION.BACK:
                     RaycastHit hit;
                     if ((Vector3.Angle(transform.forward, vec3PlayerNearInfo) < 30) && (Physics.Raycast(transform.position, vec3PlayerNearInfo, out hit) && hit.transform == insTarget.transform))
                     {
@@ -554,7 +553,7 @@ public class Enemy : MonoBehaviour
                     }
                     break;
 
-                case 0:
+                case (int)Common.DIRECTION.FRONT:
                     if ((Vector3.Angle(-transform.forward, vec3PlayerNearInfo) < 30) && (Physics.Raycast(transform.position, vec3PlayerNearInfo, out hit) && hit.transform == insTarget.transform))
                     {
                         isAIChange = true;
@@ -582,22 +581,22 @@ public class Enemy : MonoBehaviour
             Vector3 vec3SerchSet = serchEye.transform.localPosition;
             switch (insEnemyChar.Direction)
             {
-                case 0://Front
+                case (int)Common.DIRECTION.FRONT://Front
                     vec3SerchSet.x = 0.0f;
                     vec3SerchSet.z = 0.0f;
                     break;
 
-                case 2:
+                case (int)Common.DIRECTION.LEFT:
                     vec3SerchSet.x = -1.0f;
                     vec3SerchSet.z = 1.0f;
                     break;
 
-                case 3:
+                case (int)Common.DIRECTION.RIGHT:
                     vec3SerchSet.x = 1.0f;
                     vec3SerchSet.z = 1.0f;
                     break;
 
-                case 1:
+                case (int)Common.DIRECTION.BACK:
                     vec3SerchSet.x = 0.0f;
                     vec3SerchSet.z = 2.0f;
                     break;

@@ -33,55 +33,55 @@ public class EnemyAI
         switch (intAISelectPatern)
         {
             /*-左右に部屋を揺れ動くよ-*/
-            case 1:
+            case (int)Common.AI_PATERN.HAIKAI_SAYU:
                 intAIPattern = HaikaiLeftRight();
                 break;
             /*-上下に部屋を揺れ動くよ-*/
-            case 2:
+            case (int)Common.AI_PATERN.HAIKAI_JYOUGE:
                 intAIPattern = HaikaiDownTop();
                 break;
             /*-左下と右上に部屋を揺れ動くよ-*/
-            case 3:
+            case (int)Common.AI_PATERN.HAIKAI_LEFT_DOWN_RIGHT_UP:
                 intAIPattern = HaikaiLeftFront_RightBack();
                 break;
             /*-右下と左上に部屋を揺れ動くよ-*/
-            case 4:
+            case (int)Common.AI_PATERN.HAIKAI_RIGHT_DOWN_LEFT_UP:
                 intAIPattern = HaikaiRightFront_LeftBack();
                 break;
             /*-ランダムムーブだよ-*/
-            case 5:
+            case (int)Common.AI_PATERN.RANDOM:
                 intAIPattern = RandomMove();
                 break;
             /*-プレイヤーと反対側に逃げるよ-*/
-            case 6:
+            case (int)Common.AI_PATERN.ESCAPE:
                 intAIPattern = EscapeEnemy(vec3EnemyPos, vec3TargetPos);
                 break;
             /*-プレイヤー追っかけるよ-*/
-            case 7:
+            case (int)Common.AI_PATERN.AGENCY:
                 intAIPattern = AgentEnemy(vec3EnemyPos, vec3TargetPos);
                 break;
             /*-落ちながら現れる敵　false有りき揺れるよ-*/
-            case 8:
+            case (int)Common.AI_PATERN.FALL_DOWN_MOVE:
                 intAIPattern = FallFrontMove(vec3EnemyPos,vec3TargetPos,insRigitBody);
                 break;
             /*-落ちながら現れる敵　false有りき揺れるよ-*/
-            case 9:
+            case (int)Common.AI_PATERN.FALL_UP_MOVE:
                 intAIPattern = FallBackMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
                 break;
             /*-落ちながら現れる敵　false有りき揺れるよ-*/
-            case 10:
+            case (int)Common.AI_PATERN.FALL_LEFT_MOVE:
                 intAIPattern = FallLeftMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
                 break;
             /*-落ちながら現れる敵　false有りき揺れるよ-*/
-            case 11:
+            case (int)Common.AI_PATERN.FALL_RIGHT_MOVE:
                 intAIPattern = FallRightMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
                 break;
             /*-落ちながら現れる敵　falseなりき振れずに直進するよ-*/
-            case 12:
+            case (int)Common.AI_PATERN.FALL_HOMING_MOVE:
                 intAIPattern = FallHomingMove(vec3EnemyPos, vec3TargetPos, insRigitBody);
                 break;
             //追っかけてこないやつ
-            case 13:
+            case (int)Common.AI_PATERN.SERCH:
                 intAIPattern = Serching();
                 break;
 
@@ -104,12 +104,12 @@ public class EnemyAI
         {
             if (!isStartHaikai)    //行き
             {
-                intAIPattern = 4;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT;
             }
 
             if (isStartHaikai)//帰り
             {
-                intAIPattern = 6;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT;
             }
 
             intTimeCnt++;
@@ -136,12 +136,12 @@ public class EnemyAI
         {
             if (!isStartHaikai)    //行き
             {
-                intAIPattern = 2;//下
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;//下
             }
 
             if (isStartHaikai)//帰り
             {
-                intAIPattern = 8;//上
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;//上
             }
 
             intTimeCnt++;
@@ -167,12 +167,12 @@ public class EnemyAI
         {
             if (!isStartHaikai)    //行き
             {
-                intAIPattern = 1;//左下
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_DOWN;//左下
             }
 
             if (isStartHaikai)//帰り
             {
-                intAIPattern = 9;//右上
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_UP;//右上
             }
 
             intTimeCnt++;
@@ -199,12 +199,12 @@ public class EnemyAI
         {
             if (!isStartHaikai)    //行き
             {
-                intAIPattern = 3; //右下
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_DOWN; //右下
             }
 
             if (isStartHaikai)//帰り
             {
-                intAIPattern = 7; //左上
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_UP; //左上
             }
 
             intTimeCnt++;
@@ -252,48 +252,48 @@ public class EnemyAI
             /*----デットゾーンで押し出すのは０-------*/
             if (TargetPos.x < EnemyPos.x && TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 1;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_DOWN;
             }
             else if (TargetPos.x < EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 7;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_UP;
             }
             else if (TargetPos.x > EnemyPos.x && TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 3;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_DOWN;
             }
             else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 9;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_UP;
             }
             else if (TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }
             else if (TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
 
         } else if (EnemyPos.x - TargetPos.x > 0.1f || EnemyPos.x - TargetPos.x < -0.1f)
         {
             if (TargetPos.x > EnemyPos.x)
             {
-                intAIPattern = 6;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT;
             }
             else if (TargetPos.x < EnemyPos.x)
             {
-                intAIPattern = 4;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT;
             }
         }else if (EnemyPos.x - TargetPos.x < 0.1f || EnemyPos.x - TargetPos.x > -0.1f)
         {
             if (TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }
             else if (TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
 
         }
@@ -312,27 +312,27 @@ public class EnemyAI
             /*----デットゾーンで押し出すのは０-------*/
             if (TargetPos.x < EnemyPos.x && TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 9;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_UP;
             }
             else if (TargetPos.x < EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 3;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT_DOWN;
             }
             else if (TargetPos.x > EnemyPos.x && TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 7;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_UP;
             }
             else if (TargetPos.x > EnemyPos.x && TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 1;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT_DOWN;
             }
             else if (TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
             else if (TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }
 
         }
@@ -340,22 +340,22 @@ public class EnemyAI
         {
             if (TargetPos.x > EnemyPos.x)
             {
-                intAIPattern = 4;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT;
             }
             else if (TargetPos.x < EnemyPos.x)
             {
-                intAIPattern = 6;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT;
             }
         }
         else if (EnemyPos.x - TargetPos.x < 0.1f || EnemyPos.x - TargetPos.x > -0.1f)
         {
             if (TargetPos.z < EnemyPos.z)
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
             else if (TargetPos.z > EnemyPos.z)
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }
 
         }
@@ -381,10 +381,10 @@ public class EnemyAI
             }
             if (!isOrikaesi)
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }else
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
         }
         else if (!insRigitBody.useGravity && insOldBackEnemyPos.y == vec3EnemyPos.y)
@@ -406,11 +406,11 @@ public class EnemyAI
             }
             if (!isOrikaesi)
             {
-                intAIPattern = 8;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.UP;
             }
             else
             {
-                intAIPattern = 2;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.DOWN;
             }
         }
         else if (!insRigitBody.useGravity && insOldBackEnemyPos.y == vec3EnemyPos.y)
@@ -432,11 +432,11 @@ public class EnemyAI
             }
             if (!isOrikaesi)
             {
-                intAIPattern = 4;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT;
             }
             else
             {
-                intAIPattern = 6;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT;
             }
         }
         else if (!insRigitBody.useGravity && insOldBackEnemyPos.y == vec3EnemyPos.y)
@@ -458,11 +458,11 @@ public class EnemyAI
             }
             if (!isOrikaesi)
             {
-                intAIPattern = 6;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.RIGHT;
             }
             else
             {
-                intAIPattern = 4;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.LEFT;
             }
         }
         else if (!insRigitBody.useGravity && insOldBackEnemyPos.y == vec3EnemyPos.y)
@@ -518,7 +518,7 @@ public class EnemyAI
         {
             if (intTimeCnt == 0)
             {
-                intAIPattern = 5;
+                intAIPattern = (int)Common.AI_SIJI_MUKI.NUTORAL;
             }
             intTimeCnt++;
         }

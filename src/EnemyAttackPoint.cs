@@ -18,14 +18,14 @@ public class EnemyAttackPoint : MonoBehaviour {
     {
         if (other.tag == "Player")
         {
-            Common.ResInfos test;
-            test = new Common.ResInfos();
-            test.intDamejiPoint = insEnemyInfo.intEnemyAtt;
-            test.strName = insEnemyInfo.strEnemyName;
-            other.SendMessage("PlayerDameji",test);
+            Common.ResInfos insResInfos;
+            insResInfos = new Common.ResInfos();
+            insResInfos.intDamejiPoint = insEnemyInfo.intEnemyAtt;
+            insResInfos.strName = insEnemyInfo.strEnemyName;
+            other.SendMessage("PlayerDameji",insResInfos);
             // The chasing patterns (7 and homing 12) back off to their start after touching the
             // hero.
-            if (insEnemyInfo.intAIMovePatern == 7 || insEnemyInfo.intAIMovePatern == 12 || insEnemyInfo.intChangedSerchEyeAIPatern == 7 || insEnemyInfo.intChangedSerchEyeAIPatern == 12)
+            if (insEnemyInfo.intAIMovePatern == (int)Common.AI_PATERN.AGENCY || insEnemyInfo.intAIMovePatern == (int)Common.AI_PATERN.FALL_HOMING_MOVE || insEnemyInfo.intChangedSerchEyeAIPatern == (int)Common.AI_PATERN.AGENCY || insEnemyInfo.intChangedSerchEyeAIPatern == (int)Common.AI_PATERN.FALL_HOMING_MOVE)
             {
                 insEnemyInfo.isAiReverceChange = true;
             }

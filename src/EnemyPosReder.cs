@@ -35,7 +35,6 @@ public class EnemyPosReder : CsvReader {
       //敵座標情報をボックスに反映
       Vector3 pos;
       pos = new Vector3 ();
-      Quaternion rot = new Quaternion(0.0f,0.0f,0.0f,0.0f);
       pos.y = 0.25f;
       for(int i = 0 ; i < ENEMY_SET_LENGTH_Z ; i++){
          // Row i maps to z and column j to x at cell centres: cell [2,3] sits at x 3.5, z 2.5.
@@ -45,14 +44,14 @@ public class EnemyPosReder : CsvReader {
             // A cell value is an index into lstEnemys; 0 means empty, so element 0 is never
             // spawned.
             if(intSetEnemyInfo[i,j] != 0){
-               GameObject obj = lstEnemys[intSetEnemyInfo[i,j]];
-               GameObject insEnemy = Instantiate(obj) as GameObject;
-               Enemy enem = insEnemy.GetComponent<Enemy>();
-               enem.insTarget = GameObject.Find("PlayerChar").gameObject;
+               GameObject insEnemyPrepab = lstEnemys[intSetEnemyInfo[i,j]];
+               GameObject insEnemy = Instantiate(insEnemyPrepab);
+               Enemy insEnemyInfo = insEnemy.GetComponent<Enemy>();
+               insEnemyInfo.insTarget = GameObject.Find("PlayerChar").gameObject;
                //敵生成時の向きはランダムにゲーム開始時に振る
-               enem.InitiraizeMuki = (short)Random.Range(0f,4f);
+               insEnemyInfo.InitiraizeMuki = (short)Random.Range(0f,4f);
                // Fall-encounter enemies keep the prefab's own height; others use y 0.25.
-               if(enem.isFallEncount){
+               if(insEnemyInfo.isFallEncount){
                   Vector3 fallPos = new Vector3(pos.x,insEnemy.transform.position.y,pos.z);
                   insEnemy.transform.position = fallPos;
                }else{

@@ -246,9 +246,9 @@ public class LiftMove : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        string tagName = LayerMask.LayerToName(other.gameObject.layer);
+        string strLayerName = LayerMask.LayerToName(other.gameObject.layer);
 
-        if(tagName == "Player")
+        if(strLayerName == "Player")
         {
             insTarget = GameObject.Find("PlayerChar").gameObject;
         }
@@ -256,9 +256,9 @@ public class LiftMove : MonoBehaviour
      }
     void OnTriggerExit(Collider other)
     {
-        string tagName = LayerMask.LayerToName(other.gameObject.layer);
+        string strLayerName = LayerMask.LayerToName(other.gameObject.layer);
 
-        if (tagName == "Player")
+        if (strLayerName == "Player")
         {
             Debug.Log("降りた！");
             // Clearing the target stops the player from being dragged after leaving.

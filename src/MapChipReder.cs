@@ -30,9 +30,9 @@ public class MapChipReder : CsvReader {
          for (int j = 0; j < MAP_SET_LENGTH_X ; j++){
             // 0は何も置かない
             if(intSetMapInfo[i,j] != 0){
-               GameObject obj = lstWalls[intSetMapInfo[i,j]];
-               GameObject insWall = Instantiate(obj) as GameObject;
-               insWall.transform.position = new Vector3(INIT_POS + j, obj.transform.position.y, INIT_POS + i);
+               GameObject insWallPrepab = lstWalls[intSetMapInfo[i,j]];
+               GameObject insWall = Instantiate(insWallPrepab);
+               insWall.transform.position = new Vector3(INIT_POS + j, insWallPrepab.transform.position.y, INIT_POS + i);
             }
          }
       }
