@@ -213,30 +213,29 @@ public class BossAI : MonoBehaviour {
 				insLaser.transform.SetParent(AiNushi);
 				insLaser.transform.localPosition = Vector3.zero;
 				insLaser.transform.rotation = Quaternion.Euler(0, 0, 0);
-				Vector3 vec3Spawn = insLaser.transform.position;
-				Vector3 vec3Quat	= insLaser.transform.eulerAngles;
+				Vector3 vec3Euler	= insLaser.transform.eulerAngles;
 
 
 				switch (intEnemyDirection)
 				{
 					case (int)Common.DIRECTION.FRONT:
-						vec3Quat.y = 180;
+						vec3Euler.y = 180;
 						break;
 					case (int)Common.DIRECTION.BACK:
-						vec3Quat.y = 0;
+						vec3Euler.y = 0;
 						break;
 					case (int)Common.DIRECTION.LEFT:
-						vec3Quat.y = 270;
+						vec3Euler.y = 270;
 						break;
 					case (int)Common.DIRECTION.RIGHT:
-						vec3Quat.y = 90;
+						vec3Euler.y = 90;
 						break;
 					default:
 						break;
 				}
 
-				Debug.Log("insQuat.y" + vec3Quat.y);
-				insLaser.transform.eulerAngles = vec3Quat;
+				Debug.Log("insQuat.y" + vec3Euler.y);
+				insLaser.transform.eulerAngles = vec3Euler;
 				Debug.Log("insLaser.transform.eulerAngles" + insLaser.transform.eulerAngles);
 			}
 			WaitTime++;
@@ -527,9 +526,9 @@ public class BossAI : MonoBehaviour {
 				CompleteFlg = false;
 			}
 
-			// The movement decision is delegated to EnemyAI with the TamaHoming pattern, not
+			// The movement decision is delegated to EnemyAI with the chase (AGENCY) pattern, not
 			// performed by this class.
-			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_HOMING, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.AI_PATERN.AGENCY, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else
@@ -552,7 +551,7 @@ public class BossAI : MonoBehaviour {
 				CompleteFlg = false;
 			}
 
-			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_3WAY, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.AI_PATERN.ESCAPE, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else
@@ -576,7 +575,7 @@ public class BossAI : MonoBehaviour {
 			}
 
 			//つり針
-			intEnemyAct = insEnemyAI.AISelect((int)Common.BOSS_AI_PATERN.ATTACK_LAESER, vec3EnemyPos, vec3TargetPos, insRigitBody);
+			intEnemyAct = insEnemyAI.AISelect((int)Common.AI_PATERN.RANDOM, vec3EnemyPos, vec3TargetPos, insRigitBody);
 			WaitTime++;
 		}
 		else

@@ -342,7 +342,7 @@ public class BossEnemy : MonoBehaviour
         insSerchSphere = transform.FindChild("MoveSerch").gameObject.GetComponent<SphereCollider>();
 
         //初期値をArand判定でfalseがかえされるようにしておく
-        intRandomActionInfo = 1;
+        intRandomActionInfo = (int)Common.BOSS_AI_PATERN.MOVE;
 
 
 
@@ -389,7 +389,7 @@ public class BossEnemy : MonoBehaviour
         // within that list.
         insTypeData.insEquipWepon = Game.ItemList[this.intEquipWeponNo];
         insTypeData.insEquipArmor = Game.ItemList[this.intEquipArmorNo];
-        insTypeData.ArmorState = 0;
+        insTypeData.ArmorState = (int)Common.ARMOR_STATE.NONE_BREAK;
 
         // The Character is created here, before InitMukiSet writes insEnemyChar.Direction.
         insEnemyChar = new Character(insTypeData);
@@ -408,16 +408,16 @@ public class BossEnemy : MonoBehaviour
         // Direction.
         switch (intKey)
         {
-            case 0:
+            case (short)Common.DIRECTION.FRONT:
                 this.m_Animator.Play("Idle_Front");
                 break;
-            case 1:
+            case (short)Common.DIRECTION.BACK:
                 this.m_Animator.Play("Idle_Back");
                 break;
-            case 2:
+            case (short)Common.DIRECTION.LEFT:
                 this.m_Animator.Play("Idle_Left");
                 break;
-            case 3:
+            case (short)Common.DIRECTION.RIGHT:
                 this.m_Animator.Play("Idle_Right");
 
 
@@ -446,8 +446,7 @@ public class BossEnemy : MonoBehaviour
                 //ヒットしたときのエフェクトを出す
                 var insEffect = Instantiate(insHitEffectRarge);
                 insEffect.transform.SetParent(this.wrkSpr2.transform);
-                Vector3 Pos = new Vector3(0.0f, 1.0f, 0.0f);
-                insEffect.transform.localPosition = Pos;
+                insEffect.transform.localPosition = new Vector3(0.0f, 1.0f, 0.0f);
             }
 
             // The shake is applied every damage frame, and the sprite is put back at the end of
@@ -499,13 +498,13 @@ public class BossEnemy : MonoBehaviour
 
     void VibretionExc(SpriteRenderer insStateGameObject)
     {
-        var Reff = new Vector3();
+        var vec3VibOffset = new Vector3();
         // Each axis gets a random offset from -0.01 to 0.04 around the stored default position.
         // Because the offset is taken from that fixed point, the shake never drifts.
-        Reff.x = Random.Range(-0.01f, 0.04f);
-        Reff.y = Random.Range(-0.01f, 0.04f);
-        Reff.z = Random.Range(-0.01f, 0.04f);
-        insStateGameObject.transform.localPosition = this.insDefaultStatePos + Reff;
+        vec3VibOffset.x = Random.Range(-0.01f, 0.04f);
+        vec3VibOffset.y = Random.Range(-0.01f, 0.04f);
+        vec3VibOffset.z = Random.Range(-0.01f, 0.04f);
+        insStateGameObject.transform.localPosition = this.insDefaultStatePos + vec3VibOffset;
         return;
     }
 
@@ -542,7 +541,7 @@ public class BossEnemy : MonoBehaviour
 
         // ArmorBreak runs before the block test, so the armour loses a point even on hits that
         // deal no damage.
-        bool ArmorBreakFlg = ArmorBreak();
+        ArmorBreak();
 
         // An attack at or below the defence is blocked and does no damage.
         if (ArmorDef >= PlayerAttPoint)
@@ -579,19 +578,19 @@ public class BossEnemy : MonoBehaviour
                 // and 0 and 1 pushing on z, and it applies only once the armour state is BREAK.
                 switch (Game.gSemeraInfo.srtCharcterDirection)
                 {
-                    case 2:
+                    case (short)Common.DIRECTION.LEFT:
                         //左
                         Vec3Power.x = -this.KnockBackPower;
                         break;
-                    case 3:
+                    case (short)Common.DIRECTION.RIGHT:
                         //右
                         Vec3Power.x = this.KnockBackPower;
                         break;
-                    case 0:
+                    case (short)Common.DIRECTION.FRONT:
                         //前
                         Vec3Power.z = -this.KnockBackPower;
                         break;
-                    case 1:
+                    case (short)Common.DIRECTION.BACK:
                         //後ろ
                         Vec3Power.z = this.KnockBackPower;
                         break;
@@ -613,7 +612,7 @@ public class BossEnemy : MonoBehaviour
     {
         //ランダム時の移動先を入れておく用
         //----------------------------------------------
-        var intKnockBackDirection = 0;
+        var intMoveDirection = 0;
         //-------------------------------------------------
 
 
@@ -633,7 +632,7 @@ public class BossEnemy : MonoBehaviour
                     intRandomActionInfo = (int)Random.Range(0f, 9f);
                     // Truncating the float gives 0 through 8, and 9 only when the result is
                     // exactly 9. Rolls of 5, 6 or 7 also turn the boss to face the player.
-                    if (intRandomActionInfo == 5 || intRandomActionInfo == 6 || intRandomActionInfo == 7)
+                    if (intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_LAESER || intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_3WAY || intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_HOMING)
                     {
                         EnemyPlayerDirection();
                         
@@ -645,13 +644,13 @@ public class BossEnemy : MonoBehaviour
 
                 // Value 1 is also the start value set in InitDatas. It moves toward the latched
                 // point with direction 0, and only while the current pattern is unfinished.
-                if (intRandomActionInfo == 1)
+                if (intRandomActionInfo == (int)Common.BOSS_AI_PATERN.MOVE)
                 {
                     //1つパターンが終わったらランダム移動はFalseにしたいため
                     if (insAi.CompleteFlg == false)
                     {
-                        intKnockBackDirection = insAi.AISelect(intRandomActionInfo, this.transform.position, Vec3ExcuteMoveSaki, m_RigitBody
-                       , insEnemyChar.Att, 0);
+                        intMoveDirection = insAi.AISelect(intRandomActionInfo, this.transform.position, Vec3ExcuteMoveSaki, m_RigitBody
+                       , insEnemyChar.Att, (int)Common.DIRECTION.FRONT);
 
                     }
                 }
@@ -659,13 +658,13 @@ public class BossEnemy : MonoBehaviour
                 {
                     // For the enemy named "モア", a roll of 8 is replaced with 9 before it is passed
                     // to the AI.
-                    if (strEnemyName == "モア" && intRandomActionInfo == 8)
+                    if (strEnemyName == "モア" && intRandomActionInfo == (int)Common.BOSS_AI_PATERN.OZ_WARP)
                     {
-                        intRandomActionInfo = 9; 
+                        intRandomActionInfo = (int)Common.BOSS_AI_PATERN.MOR_ARIALE_REID; 
                     }
                     // Every other roll targets the player's live position together with the boss's
                     // current facing.
-                    intKnockBackDirection = insAi.AISelect(intRandomActionInfo, this.transform.position,
+                    intMoveDirection = insAi.AISelect(intRandomActionInfo, this.transform.position,
                         insTarget.transform.position, m_RigitBody
                       , insEnemyChar.Att, insEnemyChar.Direction);
                 }
@@ -676,9 +675,9 @@ public class BossEnemy : MonoBehaviour
                 Vector3 vec3ChangePos = this.transform.position;
                 //***************************************************************
                 //方向にしたがって敵を移動させる
-                switch (intKnockBackDirection)
+                switch (intMoveDirection)
                 {
-                    case 1:
+                    case (int)Common.AI_SIJI_MUKI.LEFT_DOWN:
                         // Diagonal moves add the full speed on both axes, so they cover about 1.41
                         // times the distance. For example, at speed 2 and a 1/60 s frame, each
                         // axis moves about 0.033.
@@ -687,39 +686,39 @@ public class BossEnemy : MonoBehaviour
                         m_Animator.Play("Move_Front");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
-                    case 2:
+                    case (int)Common.AI_SIJI_MUKI.DOWN:
                         vec3ChangePos.z -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Front");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
-                    case 3:
+                    case (int)Common.AI_SIJI_MUKI.RIGHT_DOWN:
                         vec3ChangePos.x += moveSpead * Time.deltaTime;
                         vec3ChangePos.z -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Front");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.FRONT);
                         break;
-                    case 4:
+                    case (int)Common.AI_SIJI_MUKI.LEFT:
                         vec3ChangePos.x -= moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Left");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.LEFT);
                         break;
-                    case 6:
+                    case (int)Common.AI_SIJI_MUKI.RIGHT:
                         vec3ChangePos.x += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Right");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.RIGHT);
                         break;
-                    case 7:
+                    case (int)Common.AI_SIJI_MUKI.LEFT_UP:
                         vec3ChangePos.x -= moveSpead * Time.deltaTime;
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.BACK);
                         break;
-                    case 8:
+                    case (int)Common.AI_SIJI_MUKI.UP:
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
                         insEnemyChar.Direction = ((short)Common.DIRECTION.BACK);
                         break;
-                    case 9:
+                    case (int)Common.AI_SIJI_MUKI.RIGHT_UP:
                         vec3ChangePos.x += moveSpead * Time.deltaTime;
                         vec3ChangePos.z += moveSpead * Time.deltaTime;
                         m_Animator.Play("Move_Back");
@@ -746,9 +745,9 @@ public class BossEnemy : MonoBehaviour
     /// 地面判定チェックのプライベートメソッド
     /// </summary>
     /// <param name="vec3CharacterPot">キャラクターの乳根座標</param>
-    /// <param name="vec3GroundChkAreaSize">地面判定の範囲を設定したボックスの大きさ</param>
+    /// <param name="vec3GroundChkOffset">キャラクター座標から地面判定の中心までのずれ</param>
     /// <returns></returns>
-    private bool GroundChk(Vector3 vec3CharacterPot, Vector3 vec3GroundChkAreaSize, float fRadius)
+    private bool GroundChk(Vector3 vec3CharacterPot, Vector3 vec3GroundChkOffset, float fRadius)
     {
         // Only the CheckSphere result is returned: true when any collider on the "Ground" layer
         // overlaps the sphere.
@@ -756,7 +755,7 @@ public class BossEnemy : MonoBehaviour
 
         Vector3 vec3RayCenter = new Vector3(vec3CharacterPot.x, vec3CharacterPot.y, vec3CharacterPot.z);
 
-        blnReturn = Physics.CheckSphere(vec3RayCenter + vec3GroundChkAreaSize,fRadius,whatIsGround);
+        blnReturn = Physics.CheckSphere(vec3RayCenter + vec3GroundChkOffset,fRadius,whatIsGround);
 
         if (!blnReturn)
         {
@@ -779,7 +778,7 @@ public class BossEnemy : MonoBehaviour
     private bool ArmorBreak()
     {
         // This returns true only on the hit that takes the armour points to 0.
-        bool result = false;
+        bool isArmorBreak = false;
         //アーマー破壊中じゃないなら
         if (insEnemyChar.ArmorState != (int)Common.ARMOR_STATE.BREAK)
         {
@@ -810,7 +809,7 @@ public class BossEnemy : MonoBehaviour
                 DamejiSe.PlayOneShot(SeDatas[(int)SE_ATORI.ARMOR_BREAK_SE]);
                 wrkSpr1.sprite = sprArmorBreak;
                 wrkSpr2.sprite = sprArmorBreak;
-                result = true;
+                isArmorBreak = true;
             }
 
             //持っているアイテムを参照して次が無いならなすものと取り替える
@@ -818,10 +817,10 @@ public class BossEnemy : MonoBehaviour
         }
         else
         {
-            return result;
+            return isArmorBreak;
         }
 
-        return result;
+        return isArmorBreak;
     }
 
     /// <summary>
@@ -852,7 +851,7 @@ public class BossEnemy : MonoBehaviour
     {
         if (insItem.intNowAp == 0)
         {
-            insEnemyChar.ArmorEquip = Game.ItemList[1];
+            insEnemyChar.ArmorEquip = Game.ItemList[Common.ARMOR_NONE_ID];
         }
     }
 
@@ -885,7 +884,7 @@ public class BossEnemy : MonoBehaviour
     /// </summary>
     void WallColliderPosSet()
     {
-        Vector3 v3 = insSerchSphere.transform.position;
+        Vector3 vec3SerchPos = insSerchSphere.transform.position;
 
         // The search sphere is placed MOVE_PLAYER_SPACEING (0.8) from the player on the side the
         // player faces. For example, a player at z=2 facing down puts it at z=1.2. For any other
@@ -893,26 +892,26 @@ public class BossEnemy : MonoBehaviour
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
             case ((short)Common.DIRECTION.FRONT):
-                v3.x = insTarget.transform.position.x;
-                v3.z = insTarget.transform.position.z - MOVE_PLAYER_SPACEING;
+                vec3SerchPos.x = insTarget.transform.position.x;
+                vec3SerchPos.z = insTarget.transform.position.z - MOVE_PLAYER_SPACEING;
                 break;
             case ((short)Common.DIRECTION.BACK):
-                v3.x = insTarget.transform.position.x;
-                v3.z = insTarget.transform.position.z + MOVE_PLAYER_SPACEING;
+                vec3SerchPos.x = insTarget.transform.position.x;
+                vec3SerchPos.z = insTarget.transform.position.z + MOVE_PLAYER_SPACEING;
                 break;
             case ((short)Common.DIRECTION.LEFT):
-                v3.x = insTarget.transform.position.x - MOVE_PLAYER_SPACEING;
-                v3.z = insTarget.transform.position.z;
+                vec3SerchPos.x = insTarget.transform.position.x - MOVE_PLAYER_SPACEING;
+                vec3SerchPos.z = insTarget.transform.position.z;
                 break;
             case ((short)Common.DIRECTION.RIGHT):
-                v3.x = insTarget.transform.position.x + MOVE_PLAYER_SPACEING;
-                v3.z = insTarget.transform.position.z;
+                vec3SerchPos.x = insTarget.transform.position.x + MOVE_PLAYER_SPACEING;
+                vec3SerchPos.z = insTarget.transform.position.z;
                 break;
             default:
                 break;
         }
 
-        insSerchSphere.transform.position = v3;
+        insSerchSphere.transform.position = vec3SerchPos;
     }
 
     //レーザーが当たったかの判定

@@ -46,7 +46,7 @@ public class EnemyOz_floor1 : MonoBehaviour
     {
         // Fires only once per run of gameSwitch[1]: armor state 2 and HP at or below a quarter of
         // max, using integer division (max 10 gives 2, so HP 2 or less).
-        if (Game.gameSwitch[1] == false && Game.gSemeraInfo.ArmorState == 2 && Game.gSemeraInfo.intMHp / 4 >= Game.gSemeraInfo.intHp)
+        if (Game.gameSwitch[1] == false && Game.gSemeraInfo.ArmorState == (int)Common.ARMOR_STATE.BREAK && Game.gSemeraInfo.intMHp / 4 >= Game.gSemeraInfo.intHp)
         {
             // Moves from GAMESTART into EVENT once; any other state leaves the event idle until it
             // returns to GAMESTART.

@@ -173,7 +173,7 @@ public class OzEnemyEx : MonoBehaviour
         this.insColAttackPoint = this.transform.FindChild("EnemyAttackPoint").GetComponent<BoxCollider>();
         this.insSerchSphere = this.transform.FindChild("MoveSerch").gameObject.GetComponent<SphereCollider>();
         // Action 1 is plain movement toward the move target, so Oz starts by walking.
-        this.intRandomActionInfo = 1;
+        this.intRandomActionInfo = (int)Common.BOSS_AI_PATERN.MOVE;
 
         //ベクトル
         this.vec3BackInitPos = this.transform.position;
@@ -205,7 +205,7 @@ public class OzEnemyEx : MonoBehaviour
         typeParam.intLv = this.intEnemyLv;
         typeParam.intExp = this.intEnemyExp;
         // Armor state 2 is set so the character matches the floor check for armor state.
-        typeParam.ArmorState = 2;
+        typeParam.ArmorState = (int)Common.ARMOR_STATE.BREAK;
 
         this.insEnemyChar = new Character(typeParam);
     }
@@ -218,19 +218,19 @@ public class OzEnemyEx : MonoBehaviour
         // Values outside 0 to 3 play no clip but are still stored as the direction.
         switch (intKey)
         {
-            case 0:
+            case (short)Common.DIRECTION.FRONT:
                 //正面
                 m_Animator.Play("Idle_Front");
                 break;
-            case 1:
+            case (short)Common.DIRECTION.BACK:
                 //背面
                 m_Animator.Play("Idle_Back");
                 break;
-            case 2:
+            case (short)Common.DIRECTION.LEFT:
                 //左
                 m_Animator.Play("Idle_Left");
                 break;
-            case 3:
+            case (short)Common.DIRECTION.RIGHT:
                 //右
                 m_Animator.Play("Idle_Right");
                 break;
@@ -329,17 +329,17 @@ public class OzEnemyEx : MonoBehaviour
         // 3 right.
         switch(Game.gSemeraInfo.srtCharcterDirection)
         {
-            case 2://左だったら
+            case (short)Common.DIRECTION.LEFT://左だったら
                 KnockBackVec.x = -this.KnockBackPower;//左に少し飛ばす
                 break;
 
-            case 3://右だったら
+            case (short)Common.DIRECTION.RIGHT://右だったら
                 KnockBackVec.x = this.KnockBackPower;//右に少し飛ばす
                 break;
-            case 0://下だったら
+            case (short)Common.DIRECTION.FRONT://下だったら
                 KnockBackVec.z = -this.KnockBackPower;//下側に少し飛ばす
                 break;
-            case 1://上だったら
+            case (short)Common.DIRECTION.BACK://上だったら
                 KnockBackVec.z = this.KnockBackPower;//上側に少し飛ばす
                 break;
             default:
@@ -366,7 +366,7 @@ public class OzEnemyEx : MonoBehaviour
                 // by Random.Range.
                 this.intRandomActionInfo = (int)Random.Range(0.0f, 9.0f);//攻撃のインターバル
                 // Oz turns to face the player only for actions 5, 6 and 7.
-                if (this.intRandomActionInfo == 5 || this.intRandomActionInfo == 6 || this.intRandomActionInfo == 7)//レーザーか炎か魔法陣なら
+                if (this.intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_LAESER || this.intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_3WAY || this.intRandomActionInfo == (int)Common.BOSS_AI_PATERN.ATTACK_HOMING)//レーザーか炎か魔法陣なら
                 {
                     this.EnemyPlayerDirection();
                 }
@@ -374,10 +374,10 @@ public class OzEnemyEx : MonoBehaviour
                 // not redirect the current action.
                 this.Vec3ExcuteMoveSaki = this.Vec3NextMoveSaki;
             }
-            if (this.intRandomActionInfo == 1)
+            if (this.intRandomActionInfo == (int)Common.BOSS_AI_PATERN.MOVE)
             {
                 intAiMsg = this.insAi.AISelect(this.intRandomActionInfo, this.transform.position, this.Vec3ExcuteMoveSaki,
-                    this.m_RigitBody, this.insEnemyChar.Att, 0);                //継続動作
+                    this.m_RigitBody, this.insEnemyChar.Att, (int)Common.DIRECTION.FRONT);                //継続動作
             }
             else
             {
@@ -392,51 +392,51 @@ public class OzEnemyEx : MonoBehaviour
             // corners); 5 or unknown stops.
             switch (intAiMsg)
             {
-                case 1:
+                case (int)Common.AI_SIJI_MUKI.LEFT_DOWN:
                     // Diagonals move both axes at full speed, so they cover about 1.41 times the
                     // distance per frame.
                     move.x -= moveSpead * Time.deltaTime;
                     move.z -= moveSpead * Time.deltaTime;
                     m_Animator.Play("Move_Front");
-                    this.insEnemyChar.Direction = 0;//正面向き
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.FRONT;//正面向き
                     break;
-                case 2:
+                case (int)Common.AI_SIJI_MUKI.DOWN:
                     move.z -= moveSpead * Time.deltaTime;//奥にモーション
                     m_Animator.Play("Move_Front");
-                    this.insEnemyChar.Direction = 0;//正面向き
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.FRONT;//正面向き
                     break;
-                case 3:
+                case (int)Common.AI_SIJI_MUKI.RIGHT_DOWN:
                     move.x += moveSpead * Time.deltaTime;//右から
                     move.z -= moveSpead * Time.deltaTime;//奥にモーション
                     m_Animator.Play("Move_Front");                    
-                    this.insEnemyChar.Direction = 0;//正面向き
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.FRONT;//正面向き
                     break;
-                case 4:
+                case (int)Common.AI_SIJI_MUKI.LEFT:
                     move.x -= moveSpead * Time.deltaTime;//左にモーション
                     m_Animator.Play("Move_Left");                    
-                    this.insEnemyChar.Direction = 2;//左向き
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.LEFT;//左向き
                     break;
-                case 6:
+                case (int)Common.AI_SIJI_MUKI.RIGHT:
                     move.x += moveSpead * Time.deltaTime;//画面右に動かす
                     m_Animator.Play("Move_Right");                   
-                    this.insEnemyChar.Direction = 3;//右向き
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.RIGHT;//右向き
                     break;
-                case 7:
+                case (int)Common.AI_SIJI_MUKI.LEFT_UP:
                     move.x -= moveSpead * Time.deltaTime;//左から
                     move.z += moveSpead * Time.deltaTime;//手前にモーション
                     m_Animator.Play("Move_Back");                    
-                    this.insEnemyChar.Direction = 1;//背を向ける
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.BACK;//背を向ける
                     break;
-                case 8:
+                case (int)Common.AI_SIJI_MUKI.UP:
                     move.z += moveSpead * Time.deltaTime;//手前にモーション
                     m_Animator.Play("Move_Back");                    
-                    this.insEnemyChar.Direction = 1;//背を向ける
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.BACK;//背を向ける
                     break;
-                case 9:
+                case (int)Common.AI_SIJI_MUKI.RIGHT_UP:
                     move.x += moveSpead * Time.deltaTime;//右から
                     move.z += moveSpead * Time.deltaTime;//手前にモーション
                     m_Animator.Play("Move_Back");                    
-                    this.insEnemyChar.Direction = 1;//背を向ける
+                    this.insEnemyChar.Direction = (short)Common.DIRECTION.BACK;//背を向ける
                     break;
                 default:
                     m_Animator.SetTrigger("Stop");//止まる
@@ -450,14 +450,14 @@ public class OzEnemyEx : MonoBehaviour
     /// エネミーの下に地面があるか調べる
     /// </summary>
     /// <returns>true:地面あり</returns>
-    private bool GroundChk(Vector3 vec3CharacterPot, Vector3 vec3GroundChkAreaSize, float fRadius)
+    private bool GroundChk(Vector3 vec3CharacterPot, Vector3 vec3GroundChkOffset, float fRadius)
     {
         bool isHit = true;
 
         Vector3 vec3ChkSet = new Vector3(vec3CharacterPot.x, vec3CharacterPot.y, vec3CharacterPot.z);
 
         //地面判定取得
-        isHit = Physics.CheckSphere(vec3ChkSet + vec3GroundChkAreaSize, fRadius, whatIsGround);
+        isHit = Physics.CheckSphere(vec3ChkSet + vec3GroundChkOffset, fRadius, whatIsGround);
 
         //@開発用
         if (isHit == false)
@@ -508,19 +508,19 @@ public class OzEnemyEx : MonoBehaviour
         // where it is.
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
-            case 0:
+            case (short)Common.DIRECTION.FRONT:
                 WallColPosVec3.x = this.insTarget.transform.position.x;
                 WallColPosVec3.z = this.insTarget.transform.position.z - MOVE_PLAYER_SPACEING;
                 break;
-            case 1:
+            case (short)Common.DIRECTION.BACK:
                 WallColPosVec3.x = this.insTarget.transform.position.x;
                 WallColPosVec3.z = this.insTarget.transform.position.z + MOVE_PLAYER_SPACEING;
                 break;
-            case 2:
+            case (short)Common.DIRECTION.LEFT:
                 WallColPosVec3.x = this.insTarget.transform.position.x - MOVE_PLAYER_SPACEING;
                 WallColPosVec3.z = this.insTarget.transform.position.z;
                 break;
-            case 3:
+            case (short)Common.DIRECTION.RIGHT:
                 WallColPosVec3.x = this.insTarget.transform.position.x + MOVE_PLAYER_SPACEING;
                 WallColPosVec3.z = this.insTarget.transform.position.z;
                 break;
@@ -555,11 +555,11 @@ public class OzEnemyEx : MonoBehaviour
         {
             if (insTarget.transform.position.x > this.transform.position.x)
             {
-                InitMukiSet(3);
+                InitMukiSet((short)Common.DIRECTION.RIGHT);
             }
             else if (insTarget.transform.position.x < transform.position.x)
             {
-                InitMukiSet(2);
+                InitMukiSet((short)Common.DIRECTION.LEFT);
             }         
         }
         else if (this.transform.position.x - this.insTarget.transform.position.x < 0.1f ||
@@ -568,11 +568,11 @@ public class OzEnemyEx : MonoBehaviour
 
             if (this.insTarget.transform.position.z < this.transform.position.z)
             {
-                this.InitMukiSet(0);
+                this.InitMukiSet((short)Common.DIRECTION.FRONT);
             }
             else if (this.insTarget.transform.position.z > this.transform.position.z)
             {
-                this.InitMukiSet(1);
+                this.InitMukiSet((short)Common.DIRECTION.BACK);
             }
         }
     }
