@@ -37,8 +37,8 @@ public class EndingTeropGeneretor : MonoBehaviour {
         txtEndingTerop  = this.transform.GetComponent<Text>();
 
         //テロップを画面中央の外から
-        Vector3 vec3BackGroundVec3 = new Vector3(5.0f, -255.0f, 0.0f);
-        this.txtEndingTerop.transform.position = vec3BackGroundVec3;
+        Vector3 vec3TeropStartPos = new Vector3(5.0f, -255.0f, 0.0f);
+        this.txtEndingTerop.transform.position = vec3TeropStartPos;
 
         //表示文字列の結合し　見やすくする為に改行追加
         string strBuf = string.Empty;
@@ -58,9 +58,9 @@ public class EndingTeropGeneretor : MonoBehaviour {
 
 	void Update () {
 		//テロップ移動
-		Vector3 vec3BackGroundPos = this.txtEndingTerop.transform.position;
-		vec3BackGroundPos.y += TEROP_SPED * Time.deltaTime;
-		this.txtEndingTerop.transform.position = vec3BackGroundPos;
+		Vector3 vec3TeropPos = this.txtEndingTerop.transform.position;
+		vec3TeropPos.y += TEROP_SPED * Time.deltaTime;
+		this.txtEndingTerop.transform.position = vec3TeropPos;
 
         //待つが、待ちすぎ
         if(TeropWaitMax != TeropWaitCnt)

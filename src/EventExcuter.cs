@@ -58,9 +58,9 @@ public class EventExcuter : MonoBehaviour
 	private int intShortCutProgressCnt = 0;
 	
 	/// <summary>
-	/// The_is instantiate flg.
+	/// Set once the skip hint has been shown.
 	/// </summary>
-	bool isInstantiateFlg;
+	bool isSkipNaviShown;
 	
 	/// <summary>
 	/// The type color.
@@ -168,10 +168,10 @@ public class EventExcuter : MonoBehaviour
 	
 	public bool EventExecute(bool isSkip = true)
 	{
-		if(isSkip == true && isInstantiateFlg == false)
+		if(isSkip == true && isSkipNaviShown == false)
 		{
 			DispMsg.SkipNaviVisible("　Xでスキップ　");
-			isInstantiateFlg = true;
+			isSkipNaviShown = true;
 		}
 		bool retBool = true;
 		if(isShortCut == false)
@@ -442,7 +442,7 @@ public class EventExcuter : MonoBehaviour
 	{
 		// Display time is one second per four characters at 60 frames, using integer division: a
 		// 10-character message gives 10/4*60 = 120 frames, and fewer than 4 characters gives 0.
-		int intTime = msgString.Length/4*60;
+		int intTime = msgString.Length/Common.MOJI_LENGTH_WAIT*60;
 		Debug.Log(msgString);
 		DispMsg.dispMessage(msgString);
 		WaitTime = intTime;
@@ -464,14 +464,14 @@ public class EventExcuter : MonoBehaviour
 	/// Returns true once intWalk steps have been taken (intWalk 2 gives steps 0 and 1), the same
 	/// count the skip path (charShortMoveChk) applies.
 	/// </summary>
-	bool charMoveChk(int intWalk, float intMoveSpeed, int intDirection, float intZoomInOutSpeed, int intArWalk,GameObject objMoveObj,float fDeltaTime)
+	bool charMoveChk(int intWalk, float fMoveSpeed, int intDirection, float fZoomInOutSpeed, int intArWalk,GameObject objMoveObj,float fDeltaTime)
 	{
 		bool retBool = true;
 		// A step counts only when OneMovePOS reports a completed frame, so the frame that resets
 		// the per-step counter adds no step.
 		if(intWalk > intWalkExcutedCnt)
 		{
-			if(OneMovePOS(intMoveSpeed,intDirection,intZoomInOutSpeed,intArWalk,objMoveObj,fDeltaTime) == true)
+			if(OneMovePOS(fMoveSpeed,intDirection,fZoomInOutSpeed,intArWalk,objMoveObj,fDeltaTime) == true)
 			{
 				intWalkExcutedCnt ++;
 			}
@@ -488,7 +488,7 @@ public class EventExcuter : MonoBehaviour
 	/// One step is ONE_WALK_TIME + 1 frames of movement (counts 0 to 40) and then one idle frame
 	/// that resets the counter, so each step takes 42 frames.
 	/// </summary>
-	bool OneMovePOS(float intMoveSpeed, int intDirection,float intZoomInOutSpeed, int intArWalk,GameObject objMoveObj,float fDeltaTime)
+	bool OneMovePOS(float fMoveSpeed, int intDirection,float fZoomInOutSpeed, int intArWalk,GameObject objMoveObj,float fDeltaTime)
 	{
 		bool retBool = false;		
 		Vector3 vec3PlayerPos = objMoveObj.transform.position;
@@ -502,37 +502,37 @@ public class EventExcuter : MonoBehaviour
 			switch((DIRECTION_NO)intDirection)
 			{
 			case DIRECTION_NO.NO_1:
-				vec3PlayerPos.x -= intMoveSpeed;
-				vec3PlayerPos.y -= intMoveSpeed;
+				vec3PlayerPos.x -= fMoveSpeed;
+				vec3PlayerPos.y -= fMoveSpeed;
 				compSpriteRender.flipX = false;
 				break;
 			case DIRECTION_NO.NO_2:
-				vec3PlayerPos.y -= intMoveSpeed;
+				vec3PlayerPos.y -= fMoveSpeed;
 				break;
 			case DIRECTION_NO.NO_3:
-				vec3PlayerPos.x += intMoveSpeed;
-				vec3PlayerPos.y -= intMoveSpeed;
+				vec3PlayerPos.x += fMoveSpeed;
+				vec3PlayerPos.y -= fMoveSpeed;
 				compSpriteRender.flipX = true;
 				break;
 			case DIRECTION_NO.NO_4:
-				vec3PlayerPos.x -= intMoveSpeed;
+				vec3PlayerPos.x -= fMoveSpeed;
 				compSpriteRender.flipX = false;
 				break;
 			case DIRECTION_NO.NO_6:
-				vec3PlayerPos.x += intMoveSpeed;
+				vec3PlayerPos.x += fMoveSpeed;
 				compSpriteRender.flipX = true;
 				break;
 			case DIRECTION_NO.NO_7:
-				vec3PlayerPos.x -= intMoveSpeed;
-				vec3PlayerPos.y += intMoveSpeed;
+				vec3PlayerPos.x -= fMoveSpeed;
+				vec3PlayerPos.y += fMoveSpeed;
 				compSpriteRender.flipX = false;
 				break;
 			case DIRECTION_NO.NO_8:
-				vec3PlayerPos.y += intMoveSpeed;
+				vec3PlayerPos.y += fMoveSpeed;
 				break;
 			case DIRECTION_NO.NO_9:
-				vec3PlayerPos.x += intMoveSpeed;
-				vec3PlayerPos.y += intMoveSpeed;
+				vec3PlayerPos.x += fMoveSpeed;
+				vec3PlayerPos.y += fMoveSpeed;
 				// Direction 9 turns the object with a rotation rather than setting flipX like the
 				// other diagonal directions.
 				objMoveObj.transform.rotation = Quaternion.Euler( 0,180, 0 ); 
@@ -540,14 +540,14 @@ public class EventExcuter : MonoBehaviour
 			default:break;
 			}
 			
-			vec3PlayerPos.z += intZoomInOutSpeed;
+			vec3PlayerPos.z += fZoomInOutSpeed;
 			
 			// The bob lowers the sprite at the half-step frame (count 20) and raises it by the
 			// same amount at the last frame (count 40), so it ends each step at its unbobbed
 			// height.
 			if(intArWalk == 1)
 			{
-				if (intOneWalkCnt == (int)(ONE_WALK_TIME / 2))
+				if (intOneWalkCnt == ONE_WALK_TIME / 2)
 				{
 					vec3PlayerPos.y -= (0.02f);
 				}
@@ -558,7 +558,7 @@ public class EventExcuter : MonoBehaviour
 			}
 			if(intArWalk == 2)
 			{
-				if (intOneWalkCnt == (int)(ONE_WALK_TIME / 2))
+				if (intOneWalkCnt == ONE_WALK_TIME / 2)
 				{
 					vec3PlayerPos.y -= (0.1f);
 				}
@@ -745,7 +745,7 @@ public class EventExcuter : MonoBehaviour
 		}
 	}
 	
-	bool SizeFead(int intTimes,float intInMaxSize,int intFeadPtn,string strTargetName)
+	bool SizeFead(int intTimes,float fInMaxSize,int intFeadPtn,string strTargetName)
 	{
 		bool retBool = false;
 		
@@ -758,9 +758,9 @@ public class EventExcuter : MonoBehaviour
 			{
 				// The per-frame scale change is worked out on the first frame only: to reach size
 				// 2 from 0.5 in 30 frames gives 1.5/30 = 0.05 each frame.
-				vec3SizeFeadeCnt.x = (intInMaxSize-m_GameObject.transform.localScale.x)/intTimes;
-				vec3SizeFeadeCnt.y = (intInMaxSize-m_GameObject.transform.localScale.y)/intTimes;
-				vec3SizeFeadeCnt.z = (intInMaxSize-m_GameObject.transform.localScale.z)/intTimes;
+				vec3SizeFeadeCnt.x = (fInMaxSize-m_GameObject.transform.localScale.x)/intTimes;
+				vec3SizeFeadeCnt.y = (fInMaxSize-m_GameObject.transform.localScale.y)/intTimes;
+				vec3SizeFeadeCnt.z = (fInMaxSize-m_GameObject.transform.localScale.z)/intTimes;
 			}
 			else if(intFeadPtn == (int)FEADE_PATTERN.FEAD_OUT || intFeadPtn == (int)FEADE_PATTERN.BURA_OUT)
 			{
@@ -770,10 +770,7 @@ public class EventExcuter : MonoBehaviour
 			}
 		}
 		
-		Vector3 vec3Wrk = new Vector3();
-		
-		vec3Wrk = new Vector3();
-		vec3Wrk = m_GameObject.transform.localScale;
+		Vector3 vec3Wrk = m_GameObject.transform.localScale;
 		
 		// The BURA patterns are only used to work out the step; no case here changes the scale for
 		// them.
@@ -809,30 +806,30 @@ public class EventExcuter : MonoBehaviour
 				}
 				break;
 			case FEADE_PATTERN.FEAD_IN:
-				if(intInMaxSize > vec3Wrk.x)
+				if(fInMaxSize > vec3Wrk.x)
 				{
 					vec3Wrk.x += vec3SizeFeadeCnt.x;
 				}
 				else
 				{
 					Debug.Log("終");
-					vec3Wrk.x = intInMaxSize;
+					vec3Wrk.x = fInMaxSize;
 				}
-				if(intInMaxSize > vec3Wrk.y)
+				if(fInMaxSize > vec3Wrk.y)
 				{
 					vec3Wrk.y += vec3SizeFeadeCnt.y;
 				}
 				else
 				{
-					vec3Wrk.y = intInMaxSize;
+					vec3Wrk.y = fInMaxSize;
 				}
-				if(intInMaxSize > vec3Wrk.z )
+				if(fInMaxSize > vec3Wrk.z )
 				{
 					vec3Wrk.z += vec3SizeFeadeCnt.z;
 				}
 				else
 				{
-					vec3Wrk.z = intInMaxSize;
+					vec3Wrk.z = fInMaxSize;
 				}
 				break;
 			case FEADE_PATTERN.CUT_OUT:
@@ -847,9 +844,9 @@ public class EventExcuter : MonoBehaviour
 				break;
 			case FEADE_PATTERN.CUT_IN:
 				Debug.Log("CIN " + m_GameObject.transform.name);
-				vec3Wrk.x = intInMaxSize;
-				vec3Wrk.y = intInMaxSize;
-				vec3Wrk.z = intInMaxSize;
+				vec3Wrk.x = fInMaxSize;
+				vec3Wrk.y = fInMaxSize;
+				vec3Wrk.z = fInMaxSize;
 				retBool = false;
 				intFeadWaitCnt = intTimes;
 				break;
@@ -868,33 +865,30 @@ public class EventExcuter : MonoBehaviour
 	void SprRenderNull(string strGameObjectName)
 	{
 		SetMoveTergetGameObject(strGameObjectName);
-		SpriteRenderer spriteRenderer = m_GameObject.GetComponent<SpriteRenderer>();
-		spriteRenderer.enabled = false;
+		m_GameObject.GetComponent<SpriteRenderer>().enabled = false;
 	}
 	
 	void SprRenderEnable(string strGameObjectName)
 	{
 		SetMoveTergetGameObject(strGameObjectName);
-		SpriteRenderer spriteRenderer = m_GameObject.GetComponent<SpriteRenderer>();
-		spriteRenderer.enabled = true;
+		m_GameObject.GetComponent<SpriteRenderer>().enabled = true;
 	}
 	
 	void SprChange(string strGameObjectName , int intSprIndex)
 	{
 		SetMoveTergetGameObject(strGameObjectName);
-		SpriteRenderer spriteRenderer = m_GameObject.GetComponent<SpriteRenderer>();
-		spriteRenderer.sprite = lstChangeSprits[intSprIndex];
+		m_GameObject.GetComponent<SpriteRenderer>().sprite = lstChangeSprits[intSprIndex];
 	}
 	
 	void EffectPlay(string strGameObjectName,int intEffectIndex)
 	{
 		SetMoveTergetGameObject(strGameObjectName);
-		GameObject Effectobj = GameObject.Instantiate(lstEffects[intEffectIndex]) as GameObject;
+		GameObject Effectobj = GameObject.Instantiate(lstEffects[intEffectIndex]);
 		
 		Effectobj.transform.position = m_GameObject.transform.position;
 	}
 	
-	void charShortMoveChk(int intWalk, float intMoveSpeed, int intDirection, float intZoomInOutSpeed, int intArWalk,GameObject objMoveObj)
+	void charShortMoveChk(int intWalk, float fMoveSpeed, int intDirection, float fZoomInOutSpeed, int intArWalk,GameObject objMoveObj)
 	{
 		SpriteRenderer compSpriteRender = objMoveObj.GetComponent<SpriteRenderer>();
 		Vector3 vec3PlayerPos = objMoveObj.transform.position;
@@ -905,42 +899,42 @@ public class EventExcuter : MonoBehaviour
 		switch((DIRECTION_NO)intDirection)
 		{
 		case DIRECTION_NO.NO_1:
-			vec3PlayerPos.x -= intMoveSpeed * intWrkWalk;
-			vec3PlayerPos.y -= intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x -= fMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y -= fMoveSpeed * intWrkWalk;
 			compSpriteRender.flipX = false;
 			break;
 		case DIRECTION_NO.NO_2:
-			vec3PlayerPos.y -= intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y -= fMoveSpeed * intWrkWalk;
 			break;
 		case DIRECTION_NO.NO_3:
-			vec3PlayerPos.x += intMoveSpeed * intWrkWalk;
-			vec3PlayerPos.y -= intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x += fMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y -= fMoveSpeed * intWrkWalk;
 			compSpriteRender.flipX = true;
 			break;
 		case DIRECTION_NO.NO_4:
-			vec3PlayerPos.x -= intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x -= fMoveSpeed * intWrkWalk;
 			compSpriteRender.flipX = false;
 			break;
 		case DIRECTION_NO.NO_6:
-			vec3PlayerPos.x += intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x += fMoveSpeed * intWrkWalk;
 			compSpriteRender.flipX = true;
 			break;
 		case DIRECTION_NO.NO_7:
-			vec3PlayerPos.x -= intMoveSpeed * intWrkWalk;
-			vec3PlayerPos.y += intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x -= fMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y += fMoveSpeed * intWrkWalk;
 			compSpriteRender.flipX = false;
 			break;
 		case DIRECTION_NO.NO_8:
-			vec3PlayerPos.y += intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y += fMoveSpeed * intWrkWalk;
 			break;
 		case DIRECTION_NO.NO_9:
-			vec3PlayerPos.x += intMoveSpeed * intWrkWalk;
-			vec3PlayerPos.y += intMoveSpeed * intWrkWalk;
+			vec3PlayerPos.x += fMoveSpeed * intWrkWalk;
+			vec3PlayerPos.y += fMoveSpeed * intWrkWalk;
 			objMoveObj.transform.rotation = Quaternion.Euler( 0,180, 0 ); 
 			break;
 		default:break;
 		}
-		vec3PlayerPos.z += intZoomInOutSpeed * intWrkWalk;
+		vec3PlayerPos.z += fZoomInOutSpeed * intWrkWalk;
 		objMoveObj.transform.position = vec3PlayerPos;
 		// The shared step counters are cleared so the next move starts from zero.
 		intWalkExcutedCnt = 0;

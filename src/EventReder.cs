@@ -49,18 +49,18 @@ public class EventReder : CsvReader {
 		typeCsvData wrkCsvData = new typeCsvData();
 		for(int i = 0;i < intCsvDataMax ; i++)
 		{
-			wrkCsvData.strTalkCharName = CsvDataProp[i][0];
+			wrkCsvData.strTalkCharName = CsvDataProp[i][(int)DATA_NAME.numTalkCharName];
 			// A literal <br> in a CSV cell becomes a line break in the text.
-			wrkCsvData.strText = CsvDataProp[i][1].Replace("<br>", "\n");
+			wrkCsvData.strText = CsvDataProp[i][(int)DATA_NAME.numText].Replace("<br>", "\n");
 			// Every row must have at least nine columns with numeric Data fields; otherwise Parse
 			// or the index throws and the reader stops.
-			wrkCsvData.Data1 = int.Parse(CsvDataProp[i][2]);
-			wrkCsvData.Data2 = float.Parse(CsvDataProp[i][3]);
-			wrkCsvData.Data3 = int.Parse(CsvDataProp[i][4]);
-			wrkCsvData.Data4 = float.Parse(CsvDataProp[i][5]);
-			wrkCsvData.Data5 = int.Parse(CsvDataProp[i][6]);
-			wrkCsvData.strEventAttri = CsvDataProp[i][7];
-			wrkCsvData.strMoveObjectName = CsvDataProp[i][8];
+			wrkCsvData.Data1 = int.Parse(CsvDataProp[i][(int)DATA_NAME.numData1]);
+			wrkCsvData.Data2 = float.Parse(CsvDataProp[i][(int)DATA_NAME.numData2]);
+			wrkCsvData.Data3 = int.Parse(CsvDataProp[i][(int)DATA_NAME.numData3]);
+			wrkCsvData.Data4 = float.Parse(CsvDataProp[i][(int)DATA_NAME.numData4]);
+			wrkCsvData.Data5 = int.Parse(CsvDataProp[i][(int)DATA_NAME.numData5]);
+			wrkCsvData.strEventAttri = CsvDataProp[i][(int)DATA_NAME.numEventAttri];
+			wrkCsvData.strMoveObjectName = CsvDataProp[i][(int)DATA_NAME.numMoveObjectName];
 			
 			pacTypeCsvData.Add(wrkCsvData);
 		}

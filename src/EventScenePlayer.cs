@@ -22,8 +22,7 @@ public class EventScenePlayer : MonoBehaviour
     {
         sprRend = this.transform.GetComponent<SpriteRenderer>();
         // Height is fixed at 0.25; only x and z come from the stored entry point.
-        Vector3 PlayerPos = new Vector3(Game.vec3EventUsePos.x, 0.25f, Game.vec3EventUsePos.z);
-        this.transform.position = PlayerPos;
+        this.transform.position = new Vector3(Game.vec3EventUsePos.x, 0.25f, Game.vec3EventUsePos.z);
 
         insEventReader = new EventReder(EventScriptCsvName);
         // Sprites and effects are passed in so the script can change this character's look.
@@ -54,16 +53,16 @@ public class EventScenePlayer : MonoBehaviour
         // index 3.
         switch (Game.gSemeraInfo.srtCharcterDirection)
         {
-            case 0:
+            case (int)Common.DIRECTION.FRONT:
                 sprRend.sprite = this.insMukiSprites[0];
                 break;
-            case 1:
+            case (int)Common.DIRECTION.BACK:
                 sprRend.sprite = this.insMukiSprites[3];
                 break;
-            case 2:
+            case (int)Common.DIRECTION.LEFT:
                 sprRend.sprite = this.insMukiSprites[1];
                 break;
-            case 3:
+            case (int)Common.DIRECTION.RIGHT:
                 sprRend.sprite = this.insMukiSprites[2];
                 break;
             default:
