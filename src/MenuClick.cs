@@ -153,11 +153,11 @@ public class MenuClick : MonoBehaviour
     private void TextColorChange(string strTextName)
     {
         //色変更
-        UnityEngine.UI.Text text = null;
+        UnityEngine.UI.Text insModeText = null;
         // The label must be a child named after the option under an object named UI, or Find
         // returns null and this line throws.
-        text = GameObject.Find("UI/"+ strTextName).GetComponent<UnityEngine.UI.Text>();
-        text.color = new Color32(255, 255, 0, 255);//黄色
+        insModeText = GameObject.Find("UI/"+ strTextName).GetComponent<UnityEngine.UI.Text>();
+        insModeText.color = new Color32(255, 255, 0, 255);//黄色
 
     }
 
@@ -167,11 +167,11 @@ public class MenuClick : MonoBehaviour
     private void TextColorAllReset()
     {
         //色リセット
-        UnityEngine.UI.Text text = null;
+        UnityEngine.UI.Text insModeText = null;
         for (int i = 0; i < (int)SELECT_GAME.MAX_SELECT; i++)
         {
-            text = GameObject.Find("UI/" + strModeName[i]).GetComponent<UnityEngine.UI.Text>();
-            text.color = new Color32(255, 255, 255, 255);//白
+            insModeText = GameObject.Find("UI/" + strModeName[i]).GetComponent<UnityEngine.UI.Text>();
+            insModeText.color = new Color32(255, 255, 255, 255);//白
         }
 
     }

@@ -209,8 +209,6 @@ public class MenuState : MonoBehaviour
     /// </summary>
     private void MenuInput()
     {
-        Vector3 tempArmorCurPos = insArmorCurSpr.transform.localPosition;
-        
         switch( Game.instance.state )
         {
             case Game.STATE.MENU:
@@ -380,7 +378,7 @@ public class MenuState : MonoBehaviour
         for( int i = 0; i < ITEM_DISP_AREA; i++ )
         {
             // 武器スクロール表示枠生成
-            Text tempWeponText = Instantiate( TextPrepab ) as Text;
+            Text tempWeponText = Instantiate( TextPrepab );
             tempWeponText.transform.localScale = tempTextSize;
             tempWeponText.transform.localPosition = tempWeponAreaPos;
             tempWeponText.transform.SetParent( WeponContentView.transform );
@@ -389,7 +387,7 @@ public class MenuState : MonoBehaviour
             tempWeponText.transform.FindChild("ItemEquipMark").GetComponent<Text>().enabled = false;
 
             // 防具スクロール表示枠生成
-            Text tempArmorText = Instantiate( TextPrepab ) as Text;
+            Text tempArmorText = Instantiate( TextPrepab );
             tempArmorText.transform.localScale = tempTextSize;
             tempArmorText.transform.localPosition = tempArmorAreaPos;
             tempArmorText.transform.SetParent( ArmorContentView.transform );
@@ -409,7 +407,6 @@ public class MenuState : MonoBehaviour
     {
         // Redrawn every frame while in any menu state, so slider scrolling and equip changes show
         // at once.
-        List<Common.typeItemParams> tempSetItems = new List<Common.typeItemParams>();
         Text tempItemAreaText;
         // The slot counter runs from 0 regardless of the item index. With a slider value of 3,
         // item 3 goes into slot 0.
@@ -594,8 +591,8 @@ public class MenuState : MonoBehaviour
             // The value that is finally kept is the insGetItems entry at the item's stored index,
             // assigned below.
             Game.gSemeraInfo.insEquipWepon = WeponItems[intCoursolWepon];                   // アイテム配列をキャラクタークラスを代入　現在装備している武器を変更
-            int ttt = WeponItems[intCoursolWepon].intGetIndex;
-            Game.gSemeraInfo.insEquipWepon = Game.gSemeraInfo.insGetItems[ttt];
+            int intGetIndex = WeponItems[intCoursolWepon].intGetIndex;
+            Game.gSemeraInfo.insEquipWepon = Game.gSemeraInfo.insGetItems[intGetIndex];
             // Updates the total so the difference shown afterwards is measured against the newly
             // equipped weapon. The difference then reads +0 for that weapon.
             insTxtTotalAtt.text = string.Format( "{0}", (Game.gSemeraInfo.intAtt + WeponItems[intCoursolWepon].intAddAtt));            //　トータル攻撃力を武器装備に沿って変える
@@ -639,8 +636,7 @@ public class MenuState : MonoBehaviour
                     Debug.Log("WeponSlider.maxValueが１！");
                 }
                 // 所持個数から自分のいるカーソル位置を引いて0でないといけない
-                int tempNum = WeponItems.Count - 1;
-                if( tempNum > intCoursolWepon )
+                if( WeponItems.Count - 1 > intCoursolWepon )
                 {
                     insAudio.PlayOneShot( insCursolSe[(int)Common.CURSOL.MENU_SELECT] );        // メニュー画面コマンド選択効果音再生
                     intCoursolWepon++;                                                          //　カーソルを移動させたので
@@ -701,14 +697,14 @@ public class MenuState : MonoBehaviour
         {
             insAudio.PlayOneShot( insCursolSe[(int)Common.CURSOL.MENU_ITEM_EQUIP] );        // メニュー画面装備効果音再生
             // アイテム配列をキャラクタークラスを代入
-            int ttt = ArmorItems[ intCoursolArmor ].intGetIndex;                                                          
+            int intGetIndex = ArmorItems[ intCoursolArmor ].intGetIndex;                                                          
             // Armour is equipped from insGetItems through the stored index, just like weapons.
-            Game.gSemeraInfo.insEquipArmor = Game.gSemeraInfo.insGetItems[ ttt ];
+            Game.gSemeraInfo.insEquipArmor = Game.gSemeraInfo.insGetItems[ intGetIndex ];
             insTxtTotalDef.text = string.Format( "{0}", (Game.gSemeraInfo.intDef + ArmorItems[ intCoursolArmor ].intAddDef));                //　トータル防御力を防具装備に沿って変える
             // Id 1 selects the no-armour look. Otherwise the look depends on remaining durability
             // being above half: with a maximum of 5, the threshold is 2.5, so 3 gives NONE_BREAK
             // and 2 gives HARF_BREAK.
-            if (Game.gSemeraInfo.insEquipArmor.intId == 1)     //1・・・法被(最初の防具)の配列　防具（Sprite側）とIDSが合ってないとバグる
+            if (Game.gSemeraInfo.insEquipArmor.intId == Common.ARMOR_NONE_ID)     //1・・・法被(最初の防具)の配列　防具（Sprite側）とIDSが合ってないとバグる
             {
                 Game.gSemeraInfo.ArmorState = (int)Common.ARMOR_STATE.BREAK;
             }
@@ -733,8 +729,7 @@ public class MenuState : MonoBehaviour
                     Debug.Log("ArmorSlider.maxValueが１！");
                 }
                 // 所持個数から自分のいるカーソル位置を引いて0でないといけない
-                int tempNum = ArmorItems.Count - 1;
-                if( tempNum > intCoursolArmor )
+                if( ArmorItems.Count - 1 > intCoursolArmor )
                 {
                     insAudio.PlayOneShot( insCursolSe[(int)Common.CURSOL.MENU_SELECT] );        // メニュー画面コマンド選択効果音再生
                     intCoursolArmor++;                                                         //　カーソルを移動させたので
